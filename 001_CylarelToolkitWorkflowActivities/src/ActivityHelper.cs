@@ -1,0 +1,29 @@
+namespace Cylarel.Toolkit.Workflow.Activities
+{
+   using System;
+   using System.Diagnostics.Contracts;
+
+   /// <summary>
+   /// Provides extension methods which support the activities assembly.
+   /// </summary>
+   internal static class ActivityHelper
+   {
+      /// <summary>
+      /// Generates the display name for the specified <paramref name="activityType"/>.
+      /// </summary>
+      /// <param name="activityType">The activity type designer for which the display name should be generated.</param>
+      /// <param name="argumentCount">The number of generic argument type parameters supplied to the activity that should be included in the generated name.</param>
+      /// <returns>The display name of the activity.</returns>
+      /// <exception cref="ArgumentNullException">
+      /// Thrown when the value of argument <paramref name="activityType"/> is <strong>Null</strong>.
+      /// </exception>
+      public static string GenerateDisplayName(Type activityType, GenericArgumentCount argumentCount)
+      {
+         Contract.Requires<ArgumentNullException>(activityType != null, "activityType != null");
+
+         string displayName = null;
+
+         return displayName;
+      }
+   }
+}

@@ -1,0 +1,52 @@
+ 
+using SmartCode.Model;
+using SmartCode.Output;
+using SmartCode.Template;
+using SmartCode.Util;
+ 
+namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
+{
+    public partial class SearchEntitiesWorkflowRules : TableTemplateBase
+    {
+        #region Constructor
+
+        public SearchEntitiesWorkflowRules()
+        {
+            createFile = true;
+            description = "Generates a C# class that represents the service implementation search request business workflow rules.";
+            name = "Service Search Request Workflow Rules";
+        }
+
+        #endregion
+
+        #region Properties
+
+        public override string OutputFileName
+        {
+            get { return ClassName + ".rules"; }
+        }
+
+        private string ClassName
+        {
+            get { return string.Format("Search{0}Workflow", PluralAlias); }
+        }
+
+        public override string OutputFolder
+        {
+            get
+            {
+                if (Domain != null)
+                {
+                    return string.Format("{0}.{1}.Service\\BusinessWorkflows", BaseNamespace, ServiceName);
+                }
+
+                return base.OutputFolder;
+            }
+            set
+            {
+                base.OutputFolder = value;
+            }
+        }
+        #endregion
+    }
+}
