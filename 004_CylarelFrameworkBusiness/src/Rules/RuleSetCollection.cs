@@ -42,6 +42,7 @@ namespace Cylarel.Framework.Business.Rules
         internal void Execute()
         {
             Collection<string> failureMessages = new Collection<string>();
+            CancelWorkflow = false;
 
             foreach (Rule loopRule in this)
             {

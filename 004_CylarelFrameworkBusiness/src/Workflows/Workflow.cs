@@ -146,11 +146,6 @@ namespace Cylarel.Framework.Business.Workflows
             {
                 OnInitialize(EventArgs.Empty);
 
-                foreach (Workflow loopWorkflow in ChildWorkflows)
-                {
-                    loopWorkflow.OnInitialize(EventArgs.Empty);
-                }
-
                 IsInitialized = true;
             }
 
