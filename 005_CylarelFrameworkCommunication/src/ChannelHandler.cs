@@ -143,7 +143,7 @@ namespace Cylarel.Framework.Communication
 
 		private void EnsureFactoryExists()
 		{
-			if (_factory == null || _factory.State != CommunicationState.Opened)
+			if (_factory == null || (_factory.State != CommunicationState.Opened && _factory.State != CommunicationState.Created))
 			{
 				Close();
 

@@ -11,6 +11,7 @@ namespace Cylarel.Examples
         private static readonly Dictionary<string, Action<string[]>> Examples = new Dictionary<string, Action<string[]>>
         {
             { "rules", RulesExample.Run },
+            { "channel", ChannelExample.Run },
         };
 
         public static int Main(string[] args)

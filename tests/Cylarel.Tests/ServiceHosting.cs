@@ -1,0 +1,39 @@
+namespace Cylarel.Tests
+{
+    using System;
+    using System.Net;
+    using System.Net.Sockets;
+    using System.ServiceModel;
+
+    /// <summary>
+    ///   Hosts a service with BasicHttpBinding on 127.0.0.1 and a free port for the length of a test.
+    /// </summary>
+    internal sealed class ServiceHosting : IDisposable
+    {
+        private readonly ServiceHost _host;
+
+        public ServiceHosting(object singletonService, Type contract)
+        {
+            Address = "http://127.0.0.1:" + FreePort() + "/service";
+            _host = new ServiceHost(singletonService);
+            _host.AddServiceEndpoint(contract, new BasicHttpBinding(), Address);
+            _host.Open();
+        }
+
+        public string Address { get; private set; }
+
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            _host.Close();
+        }
+    }
+}
