@@ -43,6 +43,7 @@ namespace Cylarel.Jabiru.Merge
 		/// Gets or sets the relative location.
 		/// </summary>
 		/// <value>The relative location.</value>
+		[DataMember]
 		public string RelativeLocation
 		{
 			get

@@ -33,6 +33,7 @@ namespace Cylarel.Jabiru.Services.Common
         /// Gets or sets the message.
         /// </summary>
         /// <value>The message.</value>
+        [DataMember]
         public string Message
         {
             get

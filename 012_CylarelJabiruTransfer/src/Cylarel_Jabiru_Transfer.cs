@@ -105,6 +105,7 @@ namespace Cylarel.Jabiru.Transfer {
             }
         }
         
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public string RelativeLocation {
             get {
                 return this._relativeLocationField;
@@ -287,6 +288,7 @@ namespace Cylarel.Jabiru.Transfer {
             }
         }
         
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public string RelativeLocation {
             get {
                 return this._relativeLocationField;
@@ -394,6 +396,7 @@ namespace Cylarel.Jabiru.Transfer {
             }
         }
         
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public string RelativeLocation {
             get {
                 return this._relativeLocationField;
@@ -497,6 +500,7 @@ namespace Cylarel.Jabiru.Transfer {
             }
         }
         
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public string RelativeLocation {
             get {
                 return this._relativeLocationField;
@@ -673,6 +677,7 @@ namespace Cylarel.Jabiru.Transfer {
             }
         }
         
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public string RelativeLocation {
             get {
                 return this._relativeLocationField;

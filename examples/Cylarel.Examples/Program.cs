@@ -12,6 +12,7 @@ namespace Cylarel.Examples
         {
             { "rules", RulesExample.Run },
             { "channel", ChannelExample.Run },
+            { "settings", SettingsExample.Run },
         };
 
         public static int Main(string[] args)
