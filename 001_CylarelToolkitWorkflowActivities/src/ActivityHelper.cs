@@ -1,7 +1,9 @@
 namespace Cylarel.Toolkit.Workflow.Activities
 {
    using System;
+   using System.Collections.Generic;
    using System.Diagnostics.Contracts;
+   using System.Linq;
 
    /// <summary>
    /// Provides extension methods which support the activities assembly.
@@ -21,7 +23,20 @@ namespace Cylarel.Toolkit.Workflow.Activities
       {
          Contract.Requires<ArgumentNullException>(activityType != null, "activityType != null");
 
-         string displayName = null;
+         string displayName = activityType.Name;
+         int aritySeparator = displayName.IndexOf('`');
+
+         if (aritySeparator > -1)
+         {
+            displayName = displayName.Substring(0, aritySeparator);
+         }
+
+         if (activityType.IsGenericType)
+         {
+            IEnumerable<string> argumentNames = activityType.GetGenericArguments().Take((int)argumentCount).Select(argument => argument.Name);
+
+            displayName += "<" + String.Join(", ", argumentNames) + ">";
+         }
 
          return displayName;
       }

@@ -10,6 +10,7 @@ namespace Cylarel.Examples
     {
         private static readonly Dictionary<string, Action<string[]>> Examples = new Dictionary<string, Action<string[]>>
         {
+            { "activities", ActivitiesExample.Run },
             { "rules", RulesExample.Run },
             { "channel", ChannelExample.Run },
             { "settings", SettingsExample.Run },
