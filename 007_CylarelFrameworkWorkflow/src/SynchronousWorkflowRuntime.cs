@@ -54,8 +54,8 @@ namespace Cylarel.Framework.Workflow
 		{
 			if (RuntimeExists)
 			{
-				Runtime.RemoveService(SynchronousService);
 				SynchronousService.Dispose();
+				Runtime.RemoveService(SynchronousService);
 				SynchronousService = null;
 			}
 

@@ -14,6 +14,7 @@ namespace Cylarel.Examples
             { "rules", RulesExample.Run },
             { "channel", ChannelExample.Run },
             { "settings", SettingsExample.Run },
+            { "workflow", WorkflowExample.Run },
         };
 
         public static int Main(string[] args)

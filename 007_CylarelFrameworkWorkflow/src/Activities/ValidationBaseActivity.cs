@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Workflow.Activities;
 using System.Workflow.Activities.Rules;
 using System.Workflow.ComponentModel;
-using System.Workflow.ComponentModel.Design;
 
 namespace Cylarel.Framework.Workflow.Activities
 {

@@ -1,0 +1,227 @@
+// Stand-in for Windows Workflow Foundation 3: System.Workflow.ComponentModel (activities and their dependency properties).
+// Only the members that Cylarel.Framework.Workflow calls; activities run synchronously on the caller's thread.
+namespace System.Workflow.ComponentModel
+{
+	using System.Collections.Generic;
+	using System.Collections.ObjectModel;
+
+	/// <summary>
+	/// Options of a dependency property.
+	/// </summary>
+	[Flags]
+	public enum DependencyPropertyOptions
+	{
+		Default = 1,
+		ReadOnly = 2,
+		Optional = 4,
+		Metadata = 8,
+		NonSerialized = 16,
+		DelegateProperty = 32,
+	}
+
+	/// <summary>
+	/// The state an activity is left in by its Execute.
+	/// </summary>
+	public enum ActivityExecutionStatus
+	{
+		Initialized,
+		Executing,
+		Canceling,
+		Closed,
+		Compensating,
+		Faulting,
+	}
+
+	/// <summary>
+	/// Describes a dependency property: its options and attributes.
+	/// </summary>
+	public class PropertyMetadata
+	{
+		public PropertyMetadata()
+		{
+		}
+
+		public PropertyMetadata(DependencyPropertyOptions options, params Attribute[] attributes)
+		{
+			this.Options = options;
+			this.Attributes = attributes;
+		}
+
+		public DependencyPropertyOptions Options { get; private set; }
+
+		public Attribute[] Attributes { get; private set; }
+	}
+
+	/// <summary>
+	/// A property whose value a <see cref="DependencyObject"/> stores for it.
+	/// </summary>
+	public sealed class DependencyProperty
+	{
+		private DependencyProperty(string name, Type propertyType, Type ownerType, PropertyMetadata metadata)
+		{
+			this.Name = name;
+			this.PropertyType = propertyType;
+			this.OwnerType = ownerType;
+			this.DefaultMetadata = metadata ?? new PropertyMetadata();
+		}
+
+		public string Name { get; private set; }
+
+		public Type PropertyType { get; private set; }
+
+		public Type OwnerType { get; private set; }
+
+		public PropertyMetadata DefaultMetadata { get; private set; }
+
+		internal object DefaultValue
+		{
+			get { return this.PropertyType.IsValueType ? Activator.CreateInstance(this.PropertyType) : null; }
+		}
+
+		public static DependencyProperty Register(string name, Type propertyType, Type ownerType)
+		{
+			return Register(name, propertyType, ownerType, null);
+		}
+
+		public static DependencyProperty Register(string name, Type propertyType, Type ownerType, PropertyMetadata defaultMetadata)
+		{
+			return new DependencyProperty(name, propertyType, ownerType, defaultMetadata);
+		}
+	}
+
+	/// <summary>
+	/// An object that stores the values of dependency properties, its own and attached ones.
+	/// </summary>
+	public abstract class DependencyObject
+	{
+		private readonly Dictionary<DependencyProperty, object> _values = new Dictionary<DependencyProperty, object>();
+
+		public object GetValue(DependencyProperty dependencyProperty)
+		{
+			object value;
+			return this._values.TryGetValue(dependencyProperty, out value) ? value : dependencyProperty.DefaultValue;
+		}
+
+		public void SetValue(DependencyProperty dependencyProperty, object value)
+		{
+			this._values[dependencyProperty] = value;
+		}
+	}
+
+	/// <summary>
+	/// The context an activity executes in.
+	/// </summary>
+	public sealed class ActivityExecutionContext
+	{
+		internal ActivityExecutionContext(Activity activity)
+		{
+			this.Activity = activity;
+		}
+
+		public Activity Activity { get; private set; }
+	}
+
+	/// <summary>
+	/// A step of a workflow.
+	/// </summary>
+	public class Activity : DependencyObject
+	{
+		public string Name { get; set; }
+
+		public CompositeActivity Parent { get; internal set; }
+
+		protected internal virtual void Initialize(IServiceProvider provider)
+		{
+		}
+
+		protected internal virtual ActivityExecutionStatus Execute(ActivityExecutionContext executionContext)
+		{
+			return ActivityExecutionStatus.Closed;
+		}
+
+		internal ActivityExecutionStatus Run()
+		{
+			return this.Execute(new ActivityExecutionContext(this));
+		}
+	}
+
+	/// <summary>
+	/// An activity that holds child activities.
+	/// </summary>
+	public class CompositeActivity : Activity
+	{
+		private readonly ActivityCollection _activities;
+
+		public CompositeActivity()
+		{
+			this._activities = new ActivityCollection(this);
+		}
+
+		public ActivityCollection Activities
+		{
+			get { return this._activities; }
+		}
+
+		protected internal override void Initialize(IServiceProvider provider)
+		{
+			foreach (Activity child in this._activities)
+			{
+				child.Initialize(provider);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The children of a composite activity; adding a child sets its parent.
+	/// </summary>
+	public sealed class ActivityCollection : Collection<Activity>
+	{
+		private readonly CompositeActivity _owner;
+
+		internal ActivityCollection(CompositeActivity owner)
+		{
+			this._owner = owner;
+		}
+
+		protected override void InsertItem(int index, Activity item)
+		{
+			item.Parent = this._owner;
+			base.InsertItem(index, item);
+		}
+	}
+}
+
+namespace System.Workflow.ComponentModel.Compiler
+{
+	/// <summary>
+	/// Whether a property must be set for the activity to validate.
+	/// </summary>
+	public enum ValidationOption
+	{
+		None,
+		Required,
+		Optional,
+	}
+
+	/// <summary>
+	/// Marks how a property is validated.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Property)]
+	public sealed class ValidationOptionAttribute : Attribute
+	{
+		public ValidationOptionAttribute(ValidationOption validationOption)
+		{
+			this.ValidationOption = validationOption;
+		}
+
+		public ValidationOption ValidationOption { get; private set; }
+	}
+
+	/// <summary>
+	/// Resolves the types that rules refer to.
+	/// </summary>
+	public interface ITypeProvider
+	{
+		Type GetType(string name);
+	}
+}
