@@ -13,6 +13,7 @@ namespace Cylarel.Examples
             { "activities", ActivitiesExample.Run },
             { "rules", RulesExample.Run },
             { "channel", ChannelExample.Run },
+            { "codesmith", CodeSmithExample.Run },
             { "settings", SettingsExample.Run },
             { "workflow", WorkflowExample.Run },
         };
