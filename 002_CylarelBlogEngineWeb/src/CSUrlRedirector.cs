@@ -6,7 +6,7 @@ namespace Cylarel.BlogEngine.Web
 	using System.Globalization;
 	using System.Text.RegularExpressions;
 	using System.Web;
-	using BlogEngine.Core;
+	using global::BlogEngine.Core;
 
 	/// <summary>
 	/// Redirects .csurls to their correct corresponding URLs.

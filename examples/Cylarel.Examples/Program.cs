@@ -11,6 +11,7 @@ namespace Cylarel.Examples
         private static readonly Dictionary<string, Action<string[]>> Examples = new Dictionary<string, Action<string[]>>
         {
             { "activities", ActivitiesExample.Run },
+            { "blog", BlogExample.Run },
             { "rules", RulesExample.Run },
             { "channel", ChannelExample.Run },
             { "codesmith", CodeSmithExample.Run },
