@@ -48,25 +48,25 @@ namespace Cylarel.SmartCode.Templates
 		{
             WriteLine("Microsoft Visual Studio Solution File, Format Version 9.00");
             WriteLine("# Visual Studio 2005");
-            WriteLine(@"Project(""{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}"") = ""{0}.{1}.DataAccess.SqlServer"", ""{0}.{1}.DataAccess.SqlServer\{0}.{1}.DataAccess.SqlServer.csproj"", ""{2}""", 
+            WriteLine(@"Project(""{{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}}"") = ""{0}.{1}.DataAccess.SqlServer"", ""{0}.{1}.DataAccess.SqlServer\{0}.{1}.DataAccess.SqlServer.csproj"", ""{2}""", 
                 BaseNamespace, 
                 ServiceName, 
                 "{" + Templates.DataAccess.SqlServer.DataAccessSqlServerProject.ProjectGuid + "}");
             WriteLine("EndProject");
 
-            WriteLine(@"Project(""{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}"") = ""{0}.{1}.DataAccess"", ""{0}.{1}.DataAccess\{0}.{1}.DataAccess.csproj"", ""{2}""", 
+            WriteLine(@"Project(""{{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}}"") = ""{0}.{1}.DataAccess"", ""{0}.{1}.DataAccess\{0}.{1}.DataAccess.csproj"", ""{2}""", 
                 BaseNamespace, 
                 ServiceName, 
                 "{" + Templates.DataAccessContracts.DataAccessProject.ProjectGuid + "}");
             WriteLine("EndProject");
 
-            WriteLine(@"Project(""{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}"") = ""{0}.{1}"", ""{0}.{1}\{0}.{1}.csproj"", ""{2}""",
+            WriteLine(@"Project(""{{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}}"") = ""{0}.{1}"", ""{0}.{1}\{0}.{1}.csproj"", ""{2}""",
                 BaseNamespace, 
                 ServiceName,
                 "{" + Templates.ServiceContracts.ServiceContractProject.ProjectGuid + "}");
             WriteLine("EndProject");
 
-            WriteLine(@"Project(""{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}"") = ""{0}.{1}.Service"", ""{0}.{1}.Service\{0}.{1}.Service.csproj"", ""{2}""",
+            WriteLine(@"Project(""{{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}}"") = ""{0}.{1}.Service"", ""{0}.{1}.Service\{0}.{1}.Service.csproj"", ""{2}""",
                 BaseNamespace, 
                 ServiceName,
                 "{" + Templates.ServiceImplementation.ServiceImplementationProject.ProjectGuid + "}");
@@ -78,11 +78,11 @@ namespace Cylarel.SmartCode.Templates
             WriteLine("EndProject");
 
 
-            WriteLine(@"Project(""{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}"") = ""{0}.Common"", ""{0}.Common\{0}.Common.csproj"", ""{431A1CA5-C992-4ACD-96B7-3DA6241CD76F}""", 
+            WriteLine(@"Project(""{{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}}"") = ""{0}.Common"", ""{0}.Common\{0}.Common.csproj"", ""{{431A1CA5-C992-4ACD-96B7-3DA6241CD76F}}""", 
                 BaseNamespace);
             WriteLine("EndProject");
 
-            WriteLine(@"Project(""{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}"") = ""{0}.Services.Common"", ""{0}.Services.Common\{0}.Services.Common.csproj"", ""{2744B577-A1F0-4305-99C2-16B37154279F}""", 
+            WriteLine(@"Project(""{{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}}"") = ""{0}.Services.Common"", ""{0}.Services.Common\{0}.Services.Common.csproj"", ""{{2744B577-A1F0-4305-99C2-16B37154279F}}""", 
                 BaseNamespace);
             WriteLine("EndProject");
 

@@ -16,6 +16,7 @@ namespace Cylarel.Examples
             { "channel", ChannelExample.Run },
             { "codesmith", CodeSmithExample.Run },
             { "settings", SettingsExample.Run },
+            { "smartcode", SmartCodeExample.Run },
             { "workflow", WorkflowExample.Run },
         };
 

@@ -1,5 +1,4 @@
 using System;
-using SmartCode.Menus;
 using SmartCode.Model;
 using SmartCode;
 

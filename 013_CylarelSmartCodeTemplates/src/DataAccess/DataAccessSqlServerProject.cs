@@ -125,7 +125,7 @@ namespace Cylarel.SmartCode.Templates.DataAccess
             // way, e.g. BaseNamespace "Shop" and ServiceName "Orders" give
             // ..\Shop.Orders.DataAccess\Shop.Orders.DataAccess.csproj.
             WriteLine("    <ProjectReference Include=\"..\\{0}.{1}.DataAccess\\{0}.{1}.DataAccess.csproj\">", BaseNamespace, ServiceName);
-            WriteLine("      <Project>{0}</Project>", "{" + DataAccessProject.ProjectGuid + "}");
+            WriteLine("      <Project>{0}</Project>", "{" + DataAccessContracts.DataAccessProject.ProjectGuid + "}");
             WriteLine("      <Name>{0}.{1}.DataAccess</Name>", BaseNamespace, ServiceName);
             WriteLine("    </ProjectReference>");
             WriteLine("  </ItemGroup>");

@@ -3,7 +3,7 @@ namespace Cylarel.SmartCode.Templates.DataAccessContracts
 	using System;
 	using Cylarel.SmartCode.Templates;
 	using Cylarel.SmartCode.Templates.Utils;
-	using SmartCode.Model;
+	using global::SmartCode.Model;
 	
 	public class DocumentSearchEntity : TableTemplateBase
 	{

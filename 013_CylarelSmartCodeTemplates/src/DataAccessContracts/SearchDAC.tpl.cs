@@ -124,7 +124,7 @@ namespace Cylarel.SmartCode.Templates.DataAccessContracts
 						matchColumn.Scale = 0;
 						matchColumn.NetDataType = "System.Boolean";
 						matchColumn.IsRequired = true;
-						matchColumn.SqlType = SqlType.Boolean;
+						matchColumn.SqlType = SqlType.Bit;
 						CreateSqlParameter(matchColumn);
 					}
                 }

@@ -8,7 +8,6 @@
  * workflow.
  */
 using System;
-using SmartCode.Menus;
 using SmartCode.Model;
 using SmartCode;
 

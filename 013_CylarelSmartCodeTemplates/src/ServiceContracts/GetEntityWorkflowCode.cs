@@ -150,8 +150,8 @@ namespace Cylarel.SmartCode.Templates.ServiceContracts
                 WriteLine("        /// <value>The {0}.</value>", GetColumnAlias(item));
                 WriteLine("        public {0} {1}", item.NetDataType, GetColumnAlias(item));
                 WriteLine("        {");
-                WriteLine("            get { return _{0}; }", StringHelper.ToCamelCase(GetColumnAlias(item)));
-                WriteLine("            set { _{0} = value; }", StringHelper.ToCamelCase(GetColumnAlias(item)));
+                WriteLine("            get {{ return _{0}; }}", StringHelper.ToCamelCase(GetColumnAlias(item)));
+                WriteLine("            set {{ _{0} = value; }}", StringHelper.ToCamelCase(GetColumnAlias(item)));
                 WriteLine("        }");
             }
 

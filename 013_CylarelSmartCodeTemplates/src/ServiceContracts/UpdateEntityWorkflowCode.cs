@@ -157,8 +157,8 @@ namespace Cylarel.SmartCode.Templates.ServiceContracts
 			this.WriteLine("        /// <value>The current {0} entity.</value>", SingularAlias);
 			this.WriteLine("        public {0}Entity Current{0}Entity", SingularAlias);
 			this.WriteLine("        {");
-			this.WriteLine("            get { return _current{0}Entity; }", SingularAlias);
-			this.WriteLine("            set { _current{0}Entity = value; }", SingularAlias);
+			this.WriteLine("            get {{ return _current{0}Entity; }}", SingularAlias);
+			this.WriteLine("            set {{ _current{0}Entity = value; }}", SingularAlias);
 			this.WriteLine("        }");
 			this.WriteLine();
 			this.WriteLine("        /// <summary>");

@@ -2,8 +2,8 @@ namespace Cylarel.SmartCode.Templates.ServiceContracts
 {
     using System;
     using Cylarel.SmartCode.Templates.Utils;
-    using SmartCode.Model;
-    using SmartCode.Template;
+    using global::SmartCode.Model;
+    using global::SmartCode.Template;
 
     /// <summary>
     /// Smart Code Template to generate a designer for a service update request workflow.

@@ -1,6 +1,7 @@
 using System;
 
-using Cylarel.SmartCode.Templates.DataAccess;
+using Cylarel.SmartCode.Templates.DataAccess.SqlServer;
+using Cylarel.SmartCode.Templates.DataAccessContracts;
 
 namespace Cylarel.SmartCode.Templates.ServiceImplementation
 {
@@ -64,7 +65,7 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation
 
             WriteLine("EndProject");
 
-            WriteLine(@"Project(""{{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}}"") = ""{0}.{1}"", ""{0}.{1}\{0}.{1}.csproj"", ""{2}""", BaseNamespace, ServiceName, "{" + ServiceContractProject.ProjectGuid.ToString() + "}");
+            WriteLine(@"Project(""{{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}}"") = ""{0}.{1}"", ""{0}.{1}\{0}.{1}.csproj"", ""{2}""", BaseNamespace, ServiceName, "{" + ServiceContracts.ServiceContractProject.ProjectGuid.ToString() + "}");
 
             WriteLine("EndProject");
 
@@ -105,10 +106,10 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation
             WriteLine("		{0}.Release|Any CPU.ActiveCfg = Release|Any CPU", "{" + DataAccessProject.ProjectGuid.ToString() + "}");
             WriteLine("		{0}.Release|Any CPU.Build.0 = Release|Any CPU", "{" + DataAccessProject.ProjectGuid.ToString() + "}");
 
-            WriteLine("		{0}.Debug|Any CPU.ActiveCfg = Debug|Any CPU", "{" + ServiceContractProject.ProjectGuid.ToString() + "}");
-            WriteLine("		{0}.Debug|Any CPU.Build.0 = Debug|Any CPU", "{" + ServiceContractProject.ProjectGuid.ToString() + "}");
-            WriteLine("		{0}.Release|Any CPU.ActiveCfg = Release|Any CPU", "{" + ServiceContractProject.ProjectGuid.ToString() + "}");
-            WriteLine("		{0}.Release|Any CPU.Build.0 = Release|Any CPU", "{" + ServiceContractProject.ProjectGuid.ToString() + "}");
+            WriteLine("		{0}.Debug|Any CPU.ActiveCfg = Debug|Any CPU", "{" + ServiceContracts.ServiceContractProject.ProjectGuid.ToString() + "}");
+            WriteLine("		{0}.Debug|Any CPU.Build.0 = Debug|Any CPU", "{" + ServiceContracts.ServiceContractProject.ProjectGuid.ToString() + "}");
+            WriteLine("		{0}.Release|Any CPU.ActiveCfg = Release|Any CPU", "{" + ServiceContracts.ServiceContractProject.ProjectGuid.ToString() + "}");
+            WriteLine("		{0}.Release|Any CPU.Build.0 = Release|Any CPU", "{" + ServiceContracts.ServiceContractProject.ProjectGuid.ToString() + "}");
 
             WriteLine("		{0}.Debug|Any CPU.ActiveCfg = Debug|Any CPU", "{" + ServiceImplementationProject.ProjectGuid.ToString() + "}");
             WriteLine("		{0}.Debug|Any CPU.Build.0 = Debug|Any CPU", "{" + ServiceImplementationProject.ProjectGuid.ToString() + "}");

@@ -124,7 +124,7 @@ namespace Cylarel.SmartCode.Templates.StoredProcedures
 			}
 			else
 			{
-				throw new Exception("Entity " + this.Entity.Name + " does not have a primary key.");
+				throw new Exception("Entity " + this.Table.Name + " does not have a primary key.");
 			}
 		}
 

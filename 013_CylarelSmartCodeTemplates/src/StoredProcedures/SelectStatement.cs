@@ -182,7 +182,7 @@ namespace Cylarel.SmartCode.Templates.StoredProcedures
 			}
 			else
 			{
-				WriteLine("-- Entity " + Entity.Name + " does not have a primary key.");
+				WriteLine("-- Entity " + this.Table.Name + " does not have a primary key.");
 			}
 		}
 

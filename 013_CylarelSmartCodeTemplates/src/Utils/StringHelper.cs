@@ -12,7 +12,7 @@ namespace Cylarel.SmartCode.Templates.Utils
         /// </summary>
         /// <param name="value">The value.</param>
         /// <returns>The camel case value.</returns>
-        public static string ToCamelCase(string value)
+        public static string ToCamelCase(this string value)
         {
             if (value.Length == 2)
             {
@@ -91,7 +91,7 @@ namespace Cylarel.SmartCode.Templates.Utils
         /// </summary>
         /// <param name="item">The column.</param>
         /// <returns>The net type.</returns>
-        public static string GetNetType(Column item)
+        public static string GetNetType(this Column item)
         {
             return GetNetType(item, false);
         }
@@ -102,7 +102,7 @@ namespace Cylarel.SmartCode.Templates.Utils
         /// <param name="item">The column.</param>
         /// <param name="forceNullable">If set to <c>true</c> then will force the type to become nullable.</param>
         /// <returns>The net type.</returns>
-        public static string GetNetType(Column item, bool forceNullable)
+        public static string GetNetType(this Column item, bool forceNullable)
         {
             bool isValueType = false;
 

@@ -3,7 +3,7 @@ namespace Cylarel.SmartCode.Templates.DataAccess.SqlServer
 	using System;
 	using Cylarel.SmartCode.Templates;
 	using Cylarel.SmartCode.Templates.Utils;
-	using SmartCode.Model;
+	using global::SmartCode.Model;
 	
 	public class SearchDAC : TableTemplateBase
 	{

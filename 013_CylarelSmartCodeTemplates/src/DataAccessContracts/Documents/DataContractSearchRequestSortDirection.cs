@@ -4,7 +4,6 @@
  * placed in the service's data contract folder. The output does not depend on the table's columns,
  * and IncludeColumn only forwards to the search statement template's rule.
  */
-using SmartCode.Menus;
 using SmartCode.Model;
 using SmartCode;
 

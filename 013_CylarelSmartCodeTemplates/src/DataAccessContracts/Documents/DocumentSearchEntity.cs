@@ -3,8 +3,8 @@ namespace Cylarel.SmartCode.Templates.DataAccessContracts.Documents
     using System;
     using Cylarel.SmartCode.Templates.StoredProcedures;
     using Cylarel.SmartCode.Templates.Utils;
-    using SmartCode.Model;
-    using SmartCode.Template;
+    using global::SmartCode.Model;
+    using global::SmartCode.Template;
 
     /// <summary>
     /// Template for generating the Document Search Entity.

@@ -1,8 +1,6 @@
  
 using SmartCode.Model;
-using SmartCode.Output;
 using SmartCode.Template;
-using SmartCode.Util;
  
 namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 {

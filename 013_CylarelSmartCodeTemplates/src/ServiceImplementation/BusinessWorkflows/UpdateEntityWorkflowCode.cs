@@ -157,8 +157,8 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 			WriteLine("        /// <value>The current {0} entity.</value>", SingularAlias);
 			WriteLine("        public {0}Entity Current{0}Entity", SingularAlias);
 			WriteLine("        {");
-			WriteLine("            get { return _current{0}Entity; }", SingularAlias);
-			WriteLine("            set { _current{0}Entity = value; }", SingularAlias);
+			WriteLine("            get {{ return _current{0}Entity; }}", SingularAlias);
+			WriteLine("            set {{ _current{0}Entity = value; }}", SingularAlias);
 			WriteLine("        }");
 			WriteLine();
 			WriteLine("        /// <summary>");

@@ -1,5 +1,4 @@
 using System;
-using SmartCode.Provider;
 using SmartCode.Model;
 using Cylarel.SmartCode.Templates;
 using Cylarel.SmartCode.Templates.ServiceContracts;

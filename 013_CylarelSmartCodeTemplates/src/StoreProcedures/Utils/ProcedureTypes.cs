@@ -1,5 +1,5 @@
 /*
- * Numbers the four procedure kinds from 1 as byte values, so zero matches no named member.
+ * Numbers the procedure kinds from 1 as byte values, so zero matches no named member.
  */
 namespace Cylarel.SmartCode.Templates.StoreProcedures.Utils
 {
@@ -11,6 +11,7 @@ namespace Cylarel.SmartCode.Templates.StoreProcedures.Utils
         Select = 1,
         Insert = 2,
         Update = 3,
-        Delete = 4
+        Delete = 4,
+        Search = 5
     }
 }

@@ -1,0 +1,102 @@
+namespace Cylarel.Tests
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Linq;
+    using Cylarel.SmartCode.Templates;
+    using global::SmartCode.Model;
+    using global::SmartCode.Template;
+    using Xunit;
+    using Templates = Cylarel.SmartCode.Templates;
+
+    /// <summary>
+    ///   Runs the SmartCode templates of part 013 over the sample model (examples/Cylarel.Examples/SampleModel.xml).
+    /// </summary>
+    public class SmartCodeTemplatesTests
+    {
+        private static readonly Domain Model = Domain.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SampleModel.xml"));
+
+        private static string Generate<TTemplate>(string tableName) where TTemplate : TemplateBase, new()
+        {
+            TTemplate template = new TTemplate();
+            template.Domain = Model;
+            template.Table = Model.ConnectionInfo.Tables.Find(t => t.Name == tableName);
+            return template.Generate();
+        }
+
+        [Fact]
+        public void RunOverTheSampleModelWritesEveryTemplatesFiles()
+        {
+            string root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+            try
+            {
+                List<string> written = Generator.Run(typeof(ProjectTemplateBase).Assembly, Model, root);
+
+                Assert.All(written, path => Assert.True(File.Exists(path), path));
+                string[] expected =
+                {
+                    "Cylarel.Sales.Sales.sln",
+                    "Cylarel.Sales.Database/Schema Objects/Stored Procedures/dbo.spCategoriesSearch.proc.sql",
+                    "Cylarel.Sales.Sales.DataAccess.SqlServer/Commands/DocumentsUpdateDAC.cs",
+                    "Cylarel.Sales.Sales.DataAccess/CategorySearchEntity.cs",
+                    "Cylarel.Sales.Sales/DocumentCreateRequest.cs",
+                    "Cylarel.Sales.Sales.Service/BusinessWorkflows/SearchCategoriesWorkflow.Designer.cs",
+                    "Cylarel.Sales.Sales.Service/Converters/DocumentSearchEntityConverter.cs",
+                    "Cylarel.Sales.Sales.Service/Cylarel.Sales.Sales.Service.csproj",
+                    "Cylarel.Sales.Sales.Service/SalesImplementation.cs",
+                };
+                foreach (string file in expected)
+                {
+                    Assert.Contains(Path.Combine(root, file.Replace('/', Path.DirectorySeparatorChar)), written);
+                }
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void EachGroupWritesTheModelsNames()
+        {
+            string procedure = Generate<Templates.StoredProcedures.SelectStatement>("tblCategories");
+            Assert.Contains("CREATE PROCEDURE dbo.spCategoriesSelect", procedure);
+            Assert.Contains("@CategoryId INT", procedure);
+            Assert.Contains("[cat_desc] AS Description", procedure);
+            Assert.DoesNotContain("InternalNote", procedure);
+
+            string command = Generate<Templates.DataAccess.SqlServer.InsertDAC>("tblDocuments");
+            Assert.Contains("new SqlParameter(\"DocumentId\", System.Data.SqlDbType.UniqueIdentifier)", command);
+
+            string entity = Generate<Templates.DataAccessContracts.DocumentEntity>("tblCategories");
+            Assert.Contains("public class CategoryEntity", entity);
+            Assert.Contains("public System.String Description", entity);
+            Assert.Contains("public System.Nullable<System.Int32> Rank", entity);
+
+            string contract = Generate<Templates.ServiceContracts.DataContract>("tblDocuments");
+            Assert.Contains("public class Document : DocumentUpdateRequest", contract);
+
+            string workflow = Generate<Templates.ServiceImplementation.BusinessWorkflows.CreateEntityWorkflowCode>("tblDocuments");
+            Assert.Contains("partial class CreateDocumentWorkflow", workflow);
+
+            string converter = Generate<Templates.ServiceImplementation.Converters.DocumentEntityConverter>("tblCategories");
+            Assert.Contains("static class CategoryEntityConverter", converter);
+            Assert.Contains("Description", converter);
+
+            string project = Generate<Templates.DataAccess.SqlServer.DataAccessSqlServerProject>(null);
+            Assert.Contains("<RootNamespace>Cylarel.Sales.Sales.DataAccess.SqlServer</RootNamespace>", project);
+            Assert.Contains("CategoriesSearchDAC.cs", project);
+        }
+
+        [Fact]
+        public void SolutionNamesEveryProjectWithItsGuid()
+        {
+            string solution = Generate<ServiceSolution>(null);
+
+            Assert.Contains("Project(\"{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}\") = \"Cylarel.Sales.Sales.DataAccess\"", solution);
+            Assert.Contains("{" + Templates.DataAccessContracts.DataAccessProject.ProjectGuid + "}", solution);
+        }
+    }
+}
