@@ -4,6 +4,7 @@ namespace Cylarel.Tests
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
+    using System.Xml;
     using Cylarel.SmartCode.Templates;
     using global::SmartCode.Model;
     using global::SmartCode.Template;
@@ -46,6 +47,9 @@ namespace Cylarel.Tests
                     "Cylarel.Sales.Sales.Service/Converters/DocumentSearchEntityConverter.cs",
                     "Cylarel.Sales.Sales.Service/Cylarel.Sales.Sales.Service.csproj",
                     "Cylarel.Sales.Sales.Service/SalesImplementation.cs",
+                    "Cylarel.Sales.Sales.Service/BusinessWorkflows/CreateDocumentWorkflow.rules",
+                    "Cylarel.Sales.Sales.Service/BusinessWorkflows/UpdateCategoryWorkflow.rules",
+                    "Cylarel.Sales.Sales.Service/BusinessWorkflows/SearchDocumentsWorkflow.rules",
                 };
                 foreach (string file in expected)
                 {
@@ -88,6 +92,62 @@ namespace Cylarel.Tests
             string project = Generate<Templates.DataAccess.SqlServer.DataAccessSqlServerProject>(null);
             Assert.Contains("<RootNamespace>Cylarel.Sales.Sales.DataAccess.SqlServer</RootNamespace>", project);
             Assert.Contains("CategoriesSearchDAC.cs", project);
+        }
+
+        private static Dictionary<string, string[]> RuleSetsOf(string rules)
+        {
+            XmlDocument document = new XmlDocument();
+            document.LoadXml(rules);
+            XmlNamespaceManager names = new XmlNamespaceManager(document.NameTable);
+            names.AddNamespace("w", "http://schemas.microsoft.com/winfx/2006/xaml/workflow");
+
+            return document.SelectNodes("//w:RuleSet", names).Cast<XmlElement>().ToDictionary(
+                ruleSet => ruleSet.GetAttribute("Name"),
+                ruleSet => ruleSet.SelectNodes(".//w:Rule", names).Cast<XmlElement>().Select(rule => rule.GetAttribute("Name")).ToArray());
+        }
+
+        [Fact]
+        public void CreateRulesCheckEachRequiredValueAndEachLength()
+        {
+            string rules = Generate<Templates.ServiceImplementation.BusinessWorkflows.CreateEntityWorkflowRules>("tblCategories");
+            Dictionary<string, string[]> ruleSets = RuleSetsOf(rules);
+
+            Assert.Equal(
+                new[] { "CreateRequestExists", "CreateRequestNameExists", "CreateRequestNameLength", "CreateRequestDescriptionLength", "CreateRequestInternalNoteLength" },
+                ruleSets["PreConditionRuleSet"]);
+            Assert.Contains("<RuleHaltAction />", rules);
+            Assert.Contains("Description must not be longer than 400 characters.", rules);
+            Assert.Contains("<ns0:CodeFieldReferenceExpression FieldName=\"ConditionalExecute\">", rules);
+
+            Dictionary<string, string[]> documentSets = RuleSetsOf(Generate<Templates.ServiceImplementation.BusinessWorkflows.CreateEntityWorkflowRules>("tblDocuments"));
+            Assert.Equal(new[] { "CreateRequestExists", "CreateRequestTitleExists", "CreateRequestTitleLength" }, documentSets["PreConditionRuleSet"]);
+            Assert.Contains("DataAccessInsertRequestConnectionSettingsLength", documentSets["PreProcessRuleSet"]);
+        }
+
+        [Fact]
+        public void UpdateRulesCheckTheKeyAndTheSettingsText()
+        {
+            string rules = Generate<Templates.ServiceImplementation.BusinessWorkflows.UpdateEntityWorkflowRules>("tblDocuments");
+            Dictionary<string, string[]> ruleSets = RuleSetsOf(rules);
+
+            Assert.Equal(new[] { "UpdateRequestExists", "UpdateRequestDocumentIdExists", "UpdateRequestTitleExists", "UpdateRequestTitleLength" }, ruleSets["PreConditionRuleSet"]);
+            Assert.Contains("DataAccessUpdateRequestConnectionSettingsLength", ruleSets["PreProcessRuleSet"]);
+            Assert.Contains("FieldName=\"Empty\"", rules);
+        }
+
+        [Fact]
+        public void SearchRulesCheckTheRequestAndConvertBothWays()
+        {
+            string rules = Generate<Templates.ServiceImplementation.BusinessWorkflows.SearchEntitiesWorkflowRules>("tblCategories");
+            Dictionary<string, string[]> ruleSets = RuleSetsOf(rules);
+
+            Assert.Equal(new[] { "SearchRequestExists" }, ruleSets["PreConditionRuleSet"]);
+            Assert.Equal(new[] { "AssignSearchRequest" }, ruleSets["PreProcessRuleSet"]);
+            Assert.Equal(new[] { "AssignSearchResponse" }, ruleSets["PostProcessRuleSet"]);
+            Assert.Contains("Type=\"Cylarel.Sales.Sales.Service.Converters.CategorySearchEntityConverter\"", rules);
+            Assert.Contains("MethodName=\"FromCategorySearchRequest\"", rules);
+            Assert.Contains("Type=\"Cylarel.Sales.Sales.Service.Converters.CategoryEntityConverter\"", rules);
+            Assert.Contains("MethodName=\"ToCategories\"", rules);
         }
 
         [Fact]

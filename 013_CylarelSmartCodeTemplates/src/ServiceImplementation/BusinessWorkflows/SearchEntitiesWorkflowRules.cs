@@ -4,7 +4,7 @@ using SmartCode.Template;
  
 namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 {
-    public partial class SearchEntitiesWorkflowRules : TableTemplateBase
+    public partial class SearchEntitiesWorkflowRules : RulesTemplateBase
     {
         #region Constructor
 
@@ -45,6 +45,41 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
                 base.OutputFolder = value;
             }
         }
+        #endregion
+
+        #region Methods
+
+        public override void ProduceCode()
+        {
+            string converters = string.Format("{0}.{1}.Service.Converters.", BaseNamespace, ServiceName);
+
+            WriteLine(@"<RuleDefinitions xmlns=""http://schemas.microsoft.com/winfx/2006/xaml/workflow"">");
+            WriteLine("	<RuleDefinitions.RuleSets>");
+            WriteRuleSetStart("PreConditionRuleSet");
+            WriteWorkflowPropertyExistsRule("SearchRequest");
+            WriteRuleSetEnd();
+            WriteRuleSetStart("PreProcessRuleSet");
+            WriteAssignRule("AssignSearchRequest", "DataAccessSearchRequest", converters + SingularAlias + "SearchEntityConverter", "From" + SingularAlias + "SearchRequest", "SearchRequest");
+            WriteRuleSetEnd();
+            WriteRuleSetStart("PostProcessRuleSet");
+            WriteAssignRule("AssignSearchResponse", "SearchResponse", converters + SingularAlias + "EntityConverter", "To" + PluralAlias, "DataAccessSearchResponse");
+            WriteRuleSetEnd();
+            WriteLine("	</RuleDefinitions.RuleSets>");
+            WriteLine("</RuleDefinitions>");
+        }
+
+        private void WriteRuleSetStart(string ruleSetName)
+        {
+            WriteLine(@"		<RuleSet Name=""{0}"" ChainingBehavior=""Full"" Description=""{{p3:Null}}"" xmlns:p3=""http://schemas.microsoft.com/winfx/2006/xaml"">", ruleSetName);
+            WriteLine("			<RuleSet.Rules>");
+        }
+
+        private void WriteRuleSetEnd()
+        {
+            WriteLine("			</RuleSet.Rules>");
+            WriteLine("		</RuleSet>");
+        }
+
         #endregion
     }
 }
