@@ -120,7 +120,7 @@ namespace Cylarel.Tests
             Assert.Contains("<ns0:CodeFieldReferenceExpression FieldName=\"ConditionalExecute\">", rules);
 
             Dictionary<string, string[]> documentSets = RuleSetsOf(Generate<Templates.ServiceImplementation.BusinessWorkflows.CreateEntityWorkflowRules>("tblDocuments"));
-            Assert.Equal(new[] { "CreateRequestExists", "CreateRequestTitleExists", "CreateRequestTitleLength" }, documentSets["PreConditionRuleSet"]);
+            Assert.Equal(new[] { "CreateRequestExists", "CreateRequestTitleExists", "CreateRequestTitleLength", "CreateRequestIPLength" }, documentSets["PreConditionRuleSet"]);
             Assert.Contains("DataAccessInsertRequestConnectionSettingsLength", documentSets["PreProcessRuleSet"]);
         }
 
@@ -130,7 +130,7 @@ namespace Cylarel.Tests
             string rules = Generate<Templates.ServiceImplementation.BusinessWorkflows.UpdateEntityWorkflowRules>("tblDocuments");
             Dictionary<string, string[]> ruleSets = RuleSetsOf(rules);
 
-            Assert.Equal(new[] { "UpdateRequestExists", "UpdateRequestDocumentIdExists", "UpdateRequestTitleExists", "UpdateRequestTitleLength" }, ruleSets["PreConditionRuleSet"]);
+            Assert.Equal(new[] { "UpdateRequestExists", "UpdateRequestDocumentIdExists", "UpdateRequestTitleExists", "UpdateRequestTitleLength", "UpdateRequestIPLength" }, ruleSets["PreConditionRuleSet"]);
             Assert.Contains("DataAccessUpdateRequestConnectionSettingsLength", ruleSets["PreProcessRuleSet"]);
             Assert.Contains("FieldName=\"Empty\"", rules);
         }
@@ -148,6 +148,73 @@ namespace Cylarel.Tests
             Assert.Contains("MethodName=\"FromCategorySearchRequest\"", rules);
             Assert.Contains("Type=\"Cylarel.Sales.Sales.Service.Converters.CategoryEntityConverter\"", rules);
             Assert.Contains("MethodName=\"ToCategories\"", rules);
+        }
+
+        [Fact]
+        public void DataAgentsNameTheServicesConnectionKeyInTheirError()
+        {
+            string expected = "String.Format(\"No configuration value found for key {0}.\", SalesConnectionKey)";
+
+            Assert.Contains(expected, Generate<Templates.DataAccess.SqlServer.DataAgent>(null));
+            Assert.Contains(expected, Generate<Templates.DataAccessContracts.DataAgent>(null));
+        }
+
+        [Fact]
+        public void WorkflowsReadTheirOwnOutputsAndFactories()
+        {
+            string handler = Generate<Templates.ServiceImplementation.BusinessHandler>(null);
+            Assert.Contains("(Category)result.OutputParameters[\"UpdateResponse\"]", handler);
+            Assert.DoesNotContain("OutputParameters[\"UpdateRequest\"]", handler);
+
+            string rules = Generate<Templates.ServiceImplementation.BusinessWorkflows.CreateEntityWorkflowRules>("tblAuditEntries");
+            Assert.Contains("MethodName=\"CreateAuditEntryInsertEntity\"", rules);
+        }
+
+        [Fact]
+        public void SearchProcedureUsesAliasesAndTheEnumsSortNumbers()
+        {
+            string categories = Generate<Templates.StoredProcedures.SearchStatement>("tblCategories");
+            Assert.Contains("@DescriptionMatchEmpty BIT", categories);
+            Assert.Contains("IF (ISNULL(@Description, '') = '' AND @DescriptionMatchEmpty = 1)", categories);
+            Assert.Contains("'cat_desc = @Description'", categories);
+            Assert.DoesNotContain("@cat_desc", categories);
+            Assert.Contains("\t@CreatedBy NVARCHAR(100)'", categories);
+
+            string documents = Generate<Templates.StoredProcedures.SearchStatement>("tblDocuments");
+            string sortEnum = Generate<Templates.DataAccessContracts.DocumentSearchEntitySortBy>("tblDocuments");
+            Assert.Contains("IP = 3,", sortEnum);
+            Assert.Contains("IF (@SortBy = 3 AND @SortDirection = 0)" + Environment.NewLine + "\tBEGIN" + Environment.NewLine + Environment.NewLine + "\t\tSET @orderBy = ' ORDER BY IP'", documents);
+
+            Assert.Contains("new SqlParameter(\"DescriptionMatchEmpty\"", Generate<Templates.DataAccess.SqlServer.SearchDAC>("tblCategories"));
+            Assert.Contains("new SqlParameter(\"DescriptionMatchEmpty\"", Generate<Templates.DataAccessContracts.SearchDAC>("tblCategories"));
+        }
+
+        [Fact]
+        public void InsertAndUpdateProceduresDeclareEachParameterOnce()
+        {
+            string insert = Generate<Templates.StoredProcedures.InsertStatement>("tblCategories");
+            Assert.Contains("@CategoryId INT OUTPUT", insert);
+            Assert.DoesNotContain("DECLARE @CategoryId", insert);
+
+            string update = Generate<Templates.StoredProcedures.UpdateStatement>("tblCategories");
+            Assert.DoesNotContain("@CreatedBy", update);
+            Assert.DoesNotContain("@Created ", update);
+            Assert.DoesNotContain("CreatedBy", Generate<Templates.DataAccess.SqlServer.UpdateDAC>("tblCategories"));
+        }
+
+        [Fact]
+        public void TwoLetterAliasesNameTheirFieldsAsTheirAccessorsDo()
+        {
+            foreach (string entity in new[]
+            {
+                Generate<Templates.DataAccessContracts.DocumentInsertEntity>("tblDocuments"),
+                Generate<Templates.DataAccessContracts.Documents.DocumentInsertEntity>("tblDocuments"),
+                Generate<Templates.DataAccessContracts.Documents.DocumentUpdateEntity>("tblDocuments"),
+            })
+            {
+                Assert.Contains("private System.String _ip;", entity);
+                Assert.Contains("get { return _ip; }", entity);
+            }
         }
 
         [Fact]

@@ -119,11 +119,9 @@ namespace Cylarel.SmartCode.Templates.DataAccessContracts
                     continue;
 
                 WriteLine("        /// Stores the {0} value.", GetColumnAlias(column));
-                // The field name is built by lowercasing only the first character of the alias, so
-                // "OrderId" becomes "_orderId". The accessors below spell the name with
-                // ToCamelCase, so the two spellings must agree for every alias. Substring(0, 1)
-                // needs an alias of at least one character.
-                WriteLine("        private {0} _{1}{2};", column.GetNetType(), GetColumnAlias(column).Substring(0, 1).ToLower(), GetColumnAlias(column).Substring(1));
+                // The field name is the alias in camel case, so "OrderId" becomes "_orderId" and
+                // "ID" becomes "_id", as the accessors below spell it.
+                WriteLine("        private {0} _{1};", column.GetNetType(), GetColumnAlias(column).ToCamelCase());
                 WriteLine();
             }
 

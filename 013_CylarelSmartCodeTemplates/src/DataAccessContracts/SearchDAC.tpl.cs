@@ -116,8 +116,8 @@ namespace Cylarel.SmartCode.Templates.DataAccessContracts
 					CreateSqlParameter(column, !ProjectTemplateBase.SearchItemIsRequired(column));
 					if (!column.IsRequired)
 					{
-						Column matchColumn = new Column(column.Name + "MatchEmpty", Table);
-						matchColumn.Name = column.Name + "MatchEmpty";
+						Column matchColumn = new Column(GetColumnAlias(column) + "MatchEmpty", Table);
+						matchColumn.Name = GetColumnAlias(column) + "MatchEmpty";
 						matchColumn.OriginalSQLType = "BIT";
 						matchColumn.Length = 0;
 						matchColumn.Precision = 0;

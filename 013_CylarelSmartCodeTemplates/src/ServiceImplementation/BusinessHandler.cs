@@ -298,7 +298,7 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation
 				WriteLine("            else");
 				WriteLine("            {");
 				WriteLine("                // Return the result");
-				WriteLine("                return ({0})result.OutputParameters[\"UpdateRequest\"];", singularAlias);
+				WriteLine("                return ({0})result.OutputParameters[\"UpdateResponse\"];", singularAlias);
 				WriteLine("            }");
 				WriteLine("        }");
 				WriteLine();

@@ -105,12 +105,16 @@ namespace Cylarel.SmartCode.Templates.StoredProcedures
 			// loop through the columns in the table and generate their code
 			foreach (Column column in Table.Columns)
 			{
-				// An identity column is declared as a local variable and set from SCOPE_IDENTITY()
-				// after the INSERT. Its name and variable become the filter that selects the new
-				// row back.
+				// An identity column is set from SCOPE_IDENTITY() after the INSERT, and declared as a
+				// local variable unless it is already an OUTPUT parameter. Its name and variable
+				// become the filter that selects the new row back.
 				if (column.IsIdentity == true)
 				{					
-					declareStatement += string.Format("\tDECLARE {0} {1}", Common.GetSqlParameterLine(column), Environment.NewLine);
+					if (!IsOutputParameter(column))
+					{
+						declareStatement += string.Format("\tDECLARE {0} {1}", Common.GetSqlParameterLine(column), Environment.NewLine);
+					}
+
 					idStatement += string.Format("\tSET @{0} = SCOPE_IDENTITY(){1}", GetColumnAlias(column), Environment.NewLine);
 
 					identityStatement.FilterNames.Add(string.Format("[{0}]", column.Name));

@@ -72,8 +72,8 @@ namespace Cylarel.SmartCode.Templates.StoredProcedures
                {
                   // Special handling for non-required parameters
                   Table.Domain = this.Domain;
-                  Column matchEmpty = new Column(column.Name + "MatchEmpty", Table);
-                  matchEmpty.Name = column.Name + "MatchEmpty";
+                  Column matchEmpty = new Column(ProjectTemplateBase.GetColumnAlias(column) + "MatchEmpty", Table);
+                  matchEmpty.Name = ProjectTemplateBase.GetColumnAlias(column) + "MatchEmpty";
                   matchEmpty.OriginalSQLType = "BIT";
                   matchEmpty.Length = 0;
                   matchEmpty.Precision = 0;
@@ -94,7 +94,7 @@ namespace Cylarel.SmartCode.Templates.StoredProcedures
 
          if (parametersVariable.Length > 0)
          {
-            parametersVariable.Remove(parametersVariable.Length - 3, 3);
+            parametersVariable.Remove(parametersVariable.Length - (Environment.NewLine.Length + 1), Environment.NewLine.Length + 1);
          }
 
          StatementBuilder builder = new StatementBuilder(ProcedureTypes.Select, String.Format("[dbo].[{0}]", Table.Name));
@@ -161,23 +161,23 @@ namespace Cylarel.SmartCode.Templates.StoredProcedures
 
                if (isString)
                {
-                  this.WriteLine("\tIF (ISNULL(@{0}, '') != '')", column.Name);
-                  this.WhereStatement(String.Format("{0} = @{0}", column.Name));
+                  this.WriteLine("\tIF (ISNULL(@{0}, '') != '')", ProjectTemplateBase.GetColumnAlias(column));
+                  this.WhereStatement(String.Format("{0} = @{1}", column.Name, ProjectTemplateBase.GetColumnAlias(column)));
 
                   if (column.IsRequired == false)
                   {
-                     this.WriteLine("\tIF (ISNULL(@{0}, '') = '' AND @{0}MatchEmpty = 1)", column.Name);
+                     this.WriteLine("\tIF (ISNULL(@{0}, '') = '' AND @{0}MatchEmpty = 1)", ProjectTemplateBase.GetColumnAlias(column));
                      this.WhereStatement(String.Format("ISNULL({0}, '''') = ''''", column.Name));
                   }
                }
                else
                {
-                  this.WriteLine("\tIF (@{0} IS NOT NULL)", column.Name);
-                  this.WhereStatement(String.Format("{0} = @{0}", column.Name));
+                  this.WriteLine("\tIF (@{0} IS NOT NULL)", ProjectTemplateBase.GetColumnAlias(column));
+                  this.WhereStatement(String.Format("{0} = @{1}", column.Name, ProjectTemplateBase.GetColumnAlias(column)));
 
                   if (column.IsRequired == false)
                   {
-                     this.WriteLine("\tIF (@{0} IS NULL AND @{0}MatchEmpty = 1)", column.Name);
+                     this.WriteLine("\tIF (@{0} IS NULL AND @{0}MatchEmpty = 1)", ProjectTemplateBase.GetColumnAlias(column));
                      this.WhereStatement(String.Format("{0} IS NULL", column.Name));
                   }
                }
@@ -193,10 +193,9 @@ namespace Cylarel.SmartCode.Templates.StoredProcedures
 
          foreach (Column column in Table.Columns)
          {
-            column_index++;
-
             if (IncludeColumn(column))
             {
+               column_index++;
                WriteOrderByClause(column_index, column.Name);
             }
          }

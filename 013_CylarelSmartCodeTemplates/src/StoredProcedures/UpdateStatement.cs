@@ -132,11 +132,11 @@ namespace Cylarel.SmartCode.Templates.StoredProcedures
 			{
 				return false;
 			}
-			else if (item.NetDataType == "System.String" && item.Name == "CreatedBy")
+			else if (item.NetDataType == "System.String" && GetColumnAlias(item) == "CreatedBy")
 			{
 				return false;
 			}
-			else if (item.NetDataType == "System.DateTime" && item.Name == "Created")
+			else if (item.NetDataType == "System.DateTime" && GetColumnAlias(item) == "Created")
 			{
 				return false;
 			}

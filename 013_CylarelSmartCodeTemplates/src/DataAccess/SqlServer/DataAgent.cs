@@ -251,7 +251,7 @@ namespace Cylarel.SmartCode.Templates.DataAccess.SqlServer
             WriteLine("                {");
             WriteLine("                    // No configuration key was found");
             WriteLine("                    throw new ConfigurationErrorsException(");
-            WriteLine("                        String.Format(\"No configuration value found for key {0}.\", {0}ConnectionKey));");
+            WriteLine("                        String.Format(\"No configuration value found for key {{0}}.\", {0}ConnectionKey));", ServiceName);
             WriteLine("                }");
             WriteLine("            }");
             WriteLine("        }");

@@ -119,8 +119,8 @@ namespace Cylarel.SmartCode.Templates.DataAccess.SqlServer
 					CreateSqlParameter(item, !SearchItemIsRequired(item));
 					if (!item.IsRequired)
 					{
-						Column matchEmptyParam = new Column(item.Name + "MatchEmpty", Table);
-						matchEmptyParam.Name = item.Name + "MatchEmpty";
+						Column matchEmptyParam = new Column(GetColumnAlias(item) + "MatchEmpty", Table);
+						matchEmptyParam.Name = GetColumnAlias(item) + "MatchEmpty";
 						matchEmptyParam.OriginalSQLType = "BIT";
 						matchEmptyParam.Length = 0;
 						matchEmptyParam.Precision = 0;

@@ -75,12 +75,9 @@ namespace Cylarel.SmartCode.Templates.DataAccessContracts.Documents
                 if (IncludeColumn(item))
                 {
                     WriteLine("        /// Stores the {0} value.", GetColumnAlias(item));
-                    // The field name is the alias with its first character lowercased, e.g.
-                    // "DocumentId" gives "_documentId". The accessors at 89 and 90 name the field
-                    // through StringHelper.ToCamelCase, so both spellings must agree for the
-                    // generated class to compile. An empty alias throws
-                    // ArgumentOutOfRangeException from Substring.
-                    WriteLine("        private {0} _{1}{2};", StringHelper.GetNetType(item), GetColumnAlias(item).Substring(0, 1).ToLower(), GetColumnAlias(item).Substring(1));
+                    // The field name is the alias in camel case, e.g. "DocumentId" gives
+                    // "_documentId", as the accessors below spell it through StringHelper.ToCamelCase.
+                    WriteLine("        private {0} _{1};", StringHelper.GetNetType(item), StringHelper.ToCamelCase(GetColumnAlias(item)));
                     WriteLine();
                 }
             }

@@ -66,8 +66,7 @@ namespace Cylarel.SmartCode.Templates.DataAccessContracts.Documents
 				if (IncludeColumn(item))
 				{
 					WriteLine("        /// Stores the {0} value.", GetColumnAlias(item));
-					WriteLine("        private {0} _{1}{2};", StringHelper.GetNetType(item), GetColumnAlias(item).Substring(0, 1).ToLower(),
-						GetColumnAlias(item).Substring(1));
+					WriteLine("        private {0} _{1};", StringHelper.GetNetType(item), StringHelper.ToCamelCase(GetColumnAlias(item)));
 					WriteLine();
 				}
 			}

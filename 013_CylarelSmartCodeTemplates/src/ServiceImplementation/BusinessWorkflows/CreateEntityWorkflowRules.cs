@@ -160,7 +160,7 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 					WriteLine("									<ns0:CodeAssignStatement.Right>");
 					WriteLine("										<ns0:CodeMethodInvokeExpression>");
 					WriteLine("											<ns0:CodeMethodInvokeExpression.Method>");
-					WriteLine(@"												<ns0:CodeMethodReferenceExpression MethodName=""CreateSecurityPolicyInsertEntity"">");
+					WriteLine(@"												<ns0:CodeMethodReferenceExpression MethodName=""Create{0}InsertEntity"">", this.SingularAlias);
 					WriteLine("													<ns0:CodeMethodReferenceExpression.TargetObject>");
 					WriteLine("														<ns0:CodeThisReferenceExpression />");
 					WriteLine("													</ns0:CodeMethodReferenceExpression.TargetObject>");
