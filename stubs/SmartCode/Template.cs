@@ -28,11 +28,6 @@ namespace SmartCode.Template
 			get { return this.name; }
 		}
 
-		public string Description
-		{
-			get { return this.description; }
-		}
-
 		public bool CreateFile
 		{
 			get { return this.createFile; }

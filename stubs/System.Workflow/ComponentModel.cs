@@ -11,12 +11,7 @@ namespace System.Workflow.ComponentModel
 	[Flags]
 	public enum DependencyPropertyOptions
 	{
-		Default = 1,
-		ReadOnly = 2,
-		Optional = 4,
 		Metadata = 8,
-		NonSerialized = 16,
-		DelegateProperty = 32,
 	}
 
 	/// <summary>
@@ -24,12 +19,7 @@ namespace System.Workflow.ComponentModel
 	/// </summary>
 	public enum ActivityExecutionStatus
 	{
-		Initialized,
-		Executing,
-		Canceling,
-		Closed,
-		Compensating,
-		Faulting,
+		Closed = 3,
 	}
 
 	/// <summary>
@@ -37,10 +27,6 @@ namespace System.Workflow.ComponentModel
 	/// </summary>
 	public class PropertyMetadata
 	{
-		public PropertyMetadata()
-		{
-		}
-
 		public PropertyMetadata(DependencyPropertyOptions options, params Attribute[] attributes)
 		{
 			this.Options = options;
@@ -62,7 +48,7 @@ namespace System.Workflow.ComponentModel
 			this.Name = name;
 			this.PropertyType = propertyType;
 			this.OwnerType = ownerType;
-			this.DefaultMetadata = metadata ?? new PropertyMetadata();
+			this.DefaultMetadata = metadata;
 		}
 
 		public string Name { get; private set; }
@@ -198,9 +184,7 @@ namespace System.Workflow.ComponentModel.Compiler
 	/// </summary>
 	public enum ValidationOption
 	{
-		None,
-		Required,
-		Optional,
+		Optional = 2,
 	}
 
 	/// <summary>
@@ -222,6 +206,5 @@ namespace System.Workflow.ComponentModel.Compiler
 	/// </summary>
 	public interface ITypeProvider
 	{
-		Type GetType(string name);
 	}
 }
