@@ -1,6 +1,7 @@
 // Stand-in for Windows Workflow Foundation 3: System.Workflow.Runtime and .Runtime.Hosting (the runtime, its
 // services, workflow instances and their events). A started instance runs when the manual scheduler runs it,
-// to its end, on the calling thread.
+// to its end, on the calling thread. Nothing here aborts, persists or suspends a workflow, so those three events
+// are declared for the host's handlers and never raised.
 namespace System.Workflow.Runtime
 {
 	using System.Collections.Generic;
