@@ -81,8 +81,7 @@ namespace BlogEngine.Core
 			{
 				if (posts == null)
 				{
-					List<Post> loaded = new List<Post>();
-					foreach (XmlElement element in BlogData.Document.SelectNodes("/blog/post"))
+					posts = BlogData.Read<Post>("/blog/post", delegate(XmlElement element)
 					{
 						Post post = new Post();
 						post.Title = element.GetAttribute("title");
@@ -95,10 +94,8 @@ namespace BlogEngine.Core
 							post.Tags.Add(tag.InnerText);
 						}
 
-						loaded.Add(post);
-					}
-
-					posts = loaded;
+						return post;
+					});
 				}
 
 				return posts;
@@ -134,16 +131,13 @@ namespace BlogEngine.Core
 			{
 				if (pages == null)
 				{
-					List<Page> loaded = new List<Page>();
-					foreach (XmlElement element in BlogData.Document.SelectNodes("/blog/page"))
+					pages = BlogData.Read<Page>("/blog/page", delegate(XmlElement element)
 					{
 						Page page = new Page();
 						page.Title = element.GetAttribute("title");
 						page.Slug = element.GetAttribute("slug");
-						loaded.Add(page);
-					}
-
-					pages = loaded;
+						return page;
+					});
 				}
 
 				return pages;
@@ -173,16 +167,13 @@ namespace BlogEngine.Core
 			{
 				if (categories == null)
 				{
-					List<Category> loaded = new List<Category>();
-					foreach (XmlElement element in BlogData.Document.SelectNodes("/blog/category"))
+					categories = BlogData.Read<Category>("/blog/category", delegate(XmlElement element)
 					{
 						Category category = new Category();
 						category.Id = new Guid(element.GetAttribute("id"));
 						category.Title = element.GetAttribute("title");
-						loaded.Add(category);
-					}
-
-					categories = loaded;
+						return category;
+					});
 				}
 
 				return categories;
@@ -214,6 +205,20 @@ namespace BlogEngine.Core
 
 				return document;
 			}
+		}
+
+		/// <summary>
+		/// Reads each element that the path selects into an item.
+		/// </summary>
+		public static List<T> Read<T>(string xpath, Converter<XmlElement, T> read)
+		{
+			List<T> items = new List<T>();
+			foreach (XmlElement element in Document.SelectNodes(xpath))
+			{
+				items.Add(read(element));
+			}
+
+			return items;
 		}
 	}
 }

@@ -1,9 +1,7 @@
 namespace Cylarel.Tests
 {
     using System;
-    using System.Linq;
     using System.Runtime.Serialization;
-    using System.ServiceModel.Description;
     using System.Xml.Serialization;
     using Cylarel.Jabiru.DataSets;
     using Cylarel.Jabiru.Services.Common;
@@ -14,12 +12,7 @@ namespace Cylarel.Tests
         [Fact]
         public void ContractLoadsWithItsOperationsAndFaults()
         {
-            ContractDescription contract = ContractDescription.GetContract(typeof(IDataSetsService));
-
-            Assert.Equal(15, contract.Operations.Count);
-            Assert.Equal(
-                new[] { typeof(SecurityFault), typeof(ValidationFault) },
-                contract.Operations.Find("CreateDataAdapter").Faults.Select(f => f.DetailType).OrderBy(t => t.Name));
+            ServiceHosting.AssertJabiruContract(typeof(IDataSetsService), "CreateDataAdapter", 15);
         }
 
         [Fact]

@@ -1,10 +1,7 @@
 namespace Cylarel.Tests
 {
-    using System.Linq;
     using System.Runtime.Serialization;
-    using System.ServiceModel.Description;
     using Cylarel.Jabiru.Merge;
-    using Cylarel.Jabiru.Services.Common;
     using Xunit;
 
     public class JabiruMergeTests
@@ -12,12 +9,7 @@ namespace Cylarel.Tests
         [Fact]
         public void ContractLoadsWithItsOperationsAndFaults()
         {
-            ContractDescription contract = ContractDescription.GetContract(typeof(IMergeService));
-
-            Assert.Equal(10, contract.Operations.Count);
-            Assert.Equal(
-                new[] { typeof(SecurityFault), typeof(ValidationFault) },
-                contract.Operations.Find("GetNextMergeItem").Faults.Select(f => f.DetailType).OrderBy(t => t.Name));
+            ServiceHosting.AssertJabiruContract(typeof(IMergeService), "GetNextMergeItem", 10);
         }
 
         [Fact]

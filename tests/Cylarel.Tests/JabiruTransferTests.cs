@@ -1,10 +1,8 @@
 namespace Cylarel.Tests
 {
     using System;
-    using System.Linq;
     using System.Runtime.Serialization;
     using System.ServiceModel;
-    using System.ServiceModel.Description;
     using Cylarel.Framework.Communication;
     using Cylarel.Jabiru.Services.Common;
     using Cylarel.Jabiru.Transfer;
@@ -49,12 +47,7 @@ namespace Cylarel.Tests
         [Fact]
         public void ContractLoadsWithItsOperationsAndFaults()
         {
-            ContractDescription contract = ContractDescription.GetContract(typeof(ITransferService));
-
-            Assert.Equal(11, contract.Operations.Count);
-            Assert.Equal(
-                new[] { typeof(SecurityFault), typeof(ValidationFault) },
-                contract.Operations.Find("DeleteItem").Faults.Select(f => f.DetailType).OrderBy(t => t.Name));
+            ServiceHosting.AssertJabiruContract(typeof(ITransferService), "DeleteItem", 11);
         }
 
         [Fact]

@@ -3,7 +3,11 @@ namespace Cylarel.Tests
     using System;
     using System.Net;
     using System.Net.Sockets;
+    using System.Linq;
     using System.ServiceModel;
+    using System.ServiceModel.Description;
+    using Cylarel.Jabiru.Services.Common;
+    using Xunit;
 
     /// <summary>
     ///   Hosts a service with BasicHttpBinding on 127.0.0.1 and a free port for the length of a test.
@@ -34,6 +38,19 @@ namespace Cylarel.Tests
         public void Dispose()
         {
             _host.Close();
+        }
+
+        /// <summary>
+        ///   Loads a Jabiru service contract and checks its operation count and one operation's faults.
+        /// </summary>
+        public static void AssertJabiruContract(Type contractType, string operationName, int operationCount)
+        {
+            ContractDescription contract = ContractDescription.GetContract(contractType);
+
+            Assert.Equal(operationCount, contract.Operations.Count);
+            Assert.Equal(
+                new[] { typeof(SecurityFault), typeof(ValidationFault) },
+                contract.Operations.Find(operationName).Faults.Select(f => f.DetailType).OrderBy(t => t.Name));
         }
     }
 }
