@@ -71,6 +71,24 @@ namespace Cylarel.Tests
         }
 
         [Fact]
+        public void ChannelRecoversWhenTheServiceComesBack()
+        {
+            using (ServiceHosting host = new ServiceHosting(new Calculator(), typeof(ICalculator)))
+            using (ChannelManager<ICalculator> manager = new ChannelManager<ICalculator>(new BasicHttpBinding(), host.Address))
+            {
+                Assert.Equal(2, manager.Channel.Divide(4, 2));
+                host.Dispose();
+
+                Assert.Throws<EndpointNotFoundException>(() => manager.Channel.Divide(4, 2));
+
+                using (new ServiceHosting(new Calculator(), typeof(ICalculator), host.Address))
+                {
+                    Assert.Equal(5, manager.Channel.Divide(10, 2));
+                }
+            }
+        }
+
+        [Fact]
         public void CredentialsSetBeforeTheFirstCallStayOnTheFactory()
         {
             using (ServiceHosting host = new ServiceHosting(new Calculator(), typeof(ICalculator)))

@@ -5,8 +5,10 @@ namespace Cylarel.Tests
     using System.Workflow.Activities;
     using System.Workflow.Activities.Rules;
     using System.Workflow.ComponentModel;
+    using System.Workflow.Runtime;
     using Cylarel.Framework.Workflow;
     using Cylarel.Framework.Workflow.Activities;
+    using Cylarel.Framework.Workflow.RuntimeServices;
     using Xunit;
 
     public class FrameworkWorkflowTests
@@ -144,6 +146,20 @@ namespace Cylarel.Tests
             Assert.Equal(
                 "The request failed validation:" + Environment.NewLine + " - Name is required." + Environment.NewLine,
                 error.Message);
+        }
+
+        [Fact]
+        public void ExecutionServiceWithoutTheManualSchedulerSaysWhatIsMissing()
+        {
+            using (WorkflowRuntime runtime = new WorkflowRuntime())
+            using (SynchronousWorkflowExecutionService service = new SynchronousWorkflowExecutionService())
+            {
+                runtime.AddService(service);
+
+                Exception error = Assert.Throws<Exception>(() => service.ExecuteWorkflow(typeof(AddWorkflow), null));
+
+                Assert.Equal("The service System.Workflow.Runtime.Hosting.ManualWorkflowSchedulerService has not been added to the workflow runtime.", error.Message);
+            }
         }
 
         [Fact]

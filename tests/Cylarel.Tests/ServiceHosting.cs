@@ -17,8 +17,13 @@ namespace Cylarel.Tests
         private readonly ServiceHost _host;
 
         public ServiceHosting(object singletonService, Type contract)
+            : this(singletonService, contract, "http://127.0.0.1:" + FreePort() + "/service")
         {
-            Address = "http://127.0.0.1:" + FreePort() + "/service";
+        }
+
+        public ServiceHosting(object singletonService, Type contract, string address)
+        {
+            Address = address;
             _host = new ServiceHost(singletonService);
             _host.AddServiceEndpoint(contract, new BasicHttpBinding(), Address);
             _host.Open();
