@@ -146,22 +146,13 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 				Property(This(), targetProperty),
 				Invoke(String.Format(@"<ns0:CodeTypeReferenceExpression Type=""{0}"" />", converterType), methodName, Property(This(), sourceProperty)));
 
-			WriteLine(@"				<Rule Name=""{0}"" ReevaluationBehavior=""Always"" Priority=""99"" Description=""{{p3:Null}}"" Active=""True"" xmlns:ns0=""{1}"">", ruleName, CodeDomNamespace);
-			WriteLine("					<Rule.ThenActions>");
-			WriteLine("						<RuleStatementAction>");
-			WriteLine("							<RuleStatementAction.CodeDomStatement>");
-			WriteLine(@"								<ns0:CodeAssignStatement LinePragma=""{p3:Null}"">" + assign + "</ns0:CodeAssignStatement>");
-			WriteLine("							</RuleStatementAction.CodeDomStatement>");
-			WriteLine("						</RuleStatementAction>");
-			WriteLine("					</Rule.ThenActions>");
-			WriteLine("					<Rule.Condition>");
-			WriteLine(@"						<RuleExpressionCondition Name=""{p3:Null}"">");
-			WriteLine("							<RuleExpressionCondition.Expression>");
-			WriteLine("								" + Binary("ValueEquality", Primitive("Int32", "1"), Primitive("Int32", "1")));
-			WriteLine("							</RuleExpressionCondition.Expression>");
-			WriteLine("						</RuleExpressionCondition>");
-			WriteLine("					</Rule.Condition>");
-			WriteLine("				</Rule>");
+			this.WriteRuleElement(
+				ruleName,
+				"Always",
+				99,
+				@"<ns0:CodeAssignStatement LinePragma=""{p3:Null}"">" + assign + "</ns0:CodeAssignStatement>",
+				false,
+				Binary("ValueEquality", Primitive("Int32", "1"), Primitive("Int32", "1")));
 		}
 
 		#endregion
@@ -175,13 +166,22 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 				"Add",
 				Primitive("String", message));
 
-			WriteLine(@"				<Rule Name=""{0}"" ReevaluationBehavior=""Never"" Priority=""{1}"" Description=""{{p3:Null}}"" Active=""True"" xmlns:ns0=""{2}"">", ruleName, priority, CodeDomNamespace);
+			this.WriteRuleElement(
+				ruleName,
+				"Never",
+				priority,
+				@"<ns0:CodeExpressionStatement LinePragma=""{p3:Null}""><ns0:CodeExpressionStatement.Expression>" + addItem + "</ns0:CodeExpressionStatement.Expression></ns0:CodeExpressionStatement>",
+				halt,
+				condition);
+		}
+
+		private void WriteRuleElement(string ruleName, string reevaluationBehavior, int priority, string statement, bool halt, string condition)
+		{
+			WriteLine(@"				<Rule Name=""{0}"" ReevaluationBehavior=""{1}"" Priority=""{2}"" Description=""{{p3:Null}}"" Active=""True"" xmlns:ns0=""{3}"">", ruleName, reevaluationBehavior, priority, CodeDomNamespace);
 			WriteLine("					<Rule.ThenActions>");
 			WriteLine("						<RuleStatementAction>");
 			WriteLine("							<RuleStatementAction.CodeDomStatement>");
-			WriteLine(@"								<ns0:CodeExpressionStatement LinePragma=""{p3:Null}"">");
-			WriteLine("									<ns0:CodeExpressionStatement.Expression>" + addItem + "</ns0:CodeExpressionStatement.Expression>");
-			WriteLine("								</ns0:CodeExpressionStatement>");
+			WriteLine("								" + statement);
 			WriteLine("							</RuleStatementAction.CodeDomStatement>");
 			WriteLine("						</RuleStatementAction>");
 			if (halt)
