@@ -33,7 +33,7 @@ namespace Cylarel.Toolkit.Workflow.Activities
 
          if (activityType.IsGenericType)
          {
-            IEnumerable<string> argumentNames = activityType.GetGenericArguments().Take((int)argumentCount).Select(argument => argument.Name);
+            IEnumerable<string> argumentNames = activityType.GetGenericArguments().Take((int)argumentCount).Select(argument => GenerateDisplayName(argument, (GenericArgumentCount)argument.GetGenericArguments().Length));
 
             displayName += "<" + String.Join(", ", argumentNames) + ">";
          }

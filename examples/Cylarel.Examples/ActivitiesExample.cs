@@ -14,7 +14,7 @@ namespace Cylarel.Examples
         {
             Console.WriteLine(ActivityHelper.GenerateDisplayName(typeof(Dictionary<,>), GenericArgumentCount.Two));
             Console.WriteLine(ActivityHelper.GenerateDisplayName(typeof(Dictionary<,>), GenericArgumentCount.One));
-            Console.WriteLine(ActivityHelper.GenerateDisplayName(typeof(Dictionary<int, string>), GenericArgumentCount.Two));
+            Console.WriteLine(ActivityHelper.GenerateDisplayName(typeof(Dictionary<int?, List<string>>), GenericArgumentCount.Two));
             Console.WriteLine(ActivityHelper.GenerateDisplayName(typeof(Uri), GenericArgumentCount.One));
 
             try

@@ -15,6 +15,12 @@ namespace Cylarel.Examples
             public void Render(TextWriter output)
             {
                 output.WriteLine(Project.ProductName + " / " + Project.Name + " (" + Project.BaseNamespace + ")");
+                if (Item == null)
+                {
+                    output.WriteLine("The project definition has no item named " + CodeTemplate.GetProperty("ItemName") + ".");
+                    return;
+                }
+
                 output.WriteLine("Item " + Item.Name + " (" + Item.PluralName + ")");
                 foreach (Field field in Item.Fields)
                 {

@@ -18,6 +18,7 @@ namespace Cylarel.Tests
             Assert.Equal("Pair<T1>", ActivityHelper.GenerateDisplayName(typeof(Pair<,>), GenericArgumentCount.One));
             Assert.Equal("Pair<Int32, String>", ActivityHelper.GenerateDisplayName(typeof(Pair<int, string>), GenericArgumentCount.Two));
             Assert.Equal("Uri", ActivityHelper.GenerateDisplayName(typeof(Uri), GenericArgumentCount.One));
+            Assert.Equal("Pair<Nullable<Int32>, Pair<Int32, String>>", ActivityHelper.GenerateDisplayName(typeof(Pair<int?, Pair<int, string>>), GenericArgumentCount.Two));
         }
 
         [Fact]
