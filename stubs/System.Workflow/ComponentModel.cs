@@ -1,5 +1,6 @@
 // Stand-in for Windows Workflow Foundation 3: System.Workflow.ComponentModel (activities and their dependency properties).
-// Only the members that Cylarel.Framework.Workflow calls; activities run synchronously on the caller's thread.
+// Only the members that Cylarel.Framework.Workflow and the designer code of its workflows call; activities run
+// synchronously on the caller's thread.
 namespace System.Workflow.ComponentModel
 {
 	using System.Collections.Generic;
@@ -92,6 +93,98 @@ namespace System.Workflow.ComponentModel
 		{
 			this._values[dependencyProperty] = value;
 		}
+
+		public ActivityBind GetBinding(DependencyProperty dependencyProperty)
+		{
+			return this.GetValue(dependencyProperty) as ActivityBind;
+		}
+
+		public void SetBinding(DependencyProperty dependencyProperty, ActivityBind bind)
+		{
+			this._values[dependencyProperty] = bind;
+		}
+	}
+
+	/// <summary>
+	/// Binds a value to a property path of a named activity; the activity is looked up at run time among the
+	/// ancestors of the activity that reads or writes the value (the activity itself included).
+	/// </summary>
+	public sealed class ActivityBind
+	{
+		public string Name { get; set; }
+
+		public string Path { get; set; }
+
+		public object GetRuntimeValue(Activity activity)
+		{
+			object target = this.FindActivity(activity);
+
+			foreach (string member in this.Path.Split('.'))
+			{
+				target = GetProperty(target, member).GetValue(target, null);
+			}
+
+			return target;
+		}
+
+		public void SetRuntimeValue(Activity activity, object value)
+		{
+			object target = this.FindActivity(activity);
+			string[] members = this.Path.Split('.');
+
+			for (int index = 0; index < members.Length - 1; index++)
+			{
+				target = GetProperty(target, members[index]).GetValue(target, null);
+			}
+
+			GetProperty(target, members[members.Length - 1]).SetValue(target, value, null);
+		}
+
+		private Activity FindActivity(Activity activity)
+		{
+			for (Activity current = activity; current != null; current = current.Parent)
+			{
+				if (current.Name == this.Name)
+				{
+					return current;
+				}
+			}
+
+			throw new InvalidOperationException("No activity named " + this.Name + " holds the activity " + activity.Name + ".");
+		}
+
+		private static Reflection.PropertyInfo GetProperty(object target, string name)
+		{
+			if (target == null)
+			{
+				throw new InvalidOperationException("The path has no object to read " + name + " from.");
+			}
+
+			Reflection.PropertyInfo property = target.GetType().GetProperty(name);
+			if (property == null)
+			{
+				throw new InvalidOperationException(target.GetType().FullName + " has no public property " + name + ".");
+			}
+
+			return property;
+		}
+	}
+
+	/// <summary>
+	/// A named parameter of an invoked workflow whose value is bound to a property of the invoking workflow.
+	/// </summary>
+	public sealed class WorkflowParameterBinding : DependencyObject
+	{
+		public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(object), typeof(WorkflowParameterBinding));
+
+		public string ParameterName { get; set; }
+	}
+
+	/// <summary>
+	/// The parameter bindings of an activity that invokes a workflow.
+	/// </summary>
+	public sealed class WorkflowParameterBindingCollection : Collection<WorkflowParameterBinding>
+	{
 	}
 
 	/// <summary>

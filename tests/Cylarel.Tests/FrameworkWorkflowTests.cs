@@ -71,6 +71,62 @@ namespace Cylarel.Tests
             }
         }
 
+        public class OrderRequest
+        {
+            public int Id { get; set; }
+        }
+
+        public class GetOrderWorkflow : SequenceActivity
+        {
+            public int Id { get; set; }
+
+            public string GetResponse { get; set; }
+
+            protected override ActivityExecutionStatus Execute(ActivityExecutionContext executionContext)
+            {
+                if (Id < 0)
+                {
+                    throw new InvalidOperationException("no order " + Id);
+                }
+
+                GetResponse = "order " + Id;
+                return base.Execute(executionContext);
+            }
+        }
+
+        /// <summary>
+        ///   Built as the generated Update workflows are: a SynchronousWorkflowActivity runs the Get workflow with the
+        ///   request's key and binds its response to the workflow's own.
+        /// </summary>
+        public class UpdateOrderWorkflow : SequenceActivity
+        {
+            public UpdateOrderWorkflow()
+            {
+                SynchronousWorkflowActivity getUpdatedOrder = new SynchronousWorkflowActivity();
+                getUpdatedOrder.Name = "GetUpdatedOrder";
+                getUpdatedOrder.PropertyBindings.Add(Binding("Id", "UpdateRequest.Id"));
+                getUpdatedOrder.PropertyBindings.Add(Binding("GetResponse", "UpdateResponse"));
+                getUpdatedOrder.TargetWorkflow = typeof(GetOrderWorkflow);
+                Activities.Add(getUpdatedOrder);
+                Name = "UpdateOrderWorkflow";
+            }
+
+            public OrderRequest UpdateRequest { get; set; }
+
+            public string UpdateResponse { get; set; }
+
+            private static WorkflowParameterBinding Binding(string parameterName, string path)
+            {
+                ActivityBind activityBind = new ActivityBind();
+                activityBind.Name = "UpdateOrderWorkflow";
+                activityBind.Path = path;
+                WorkflowParameterBinding binding = new WorkflowParameterBinding();
+                binding.ParameterName = parameterName;
+                binding.SetBinding(WorkflowParameterBinding.ValueProperty, activityBind);
+                return binding;
+            }
+        }
+
         private class Condition : RuleCondition
         {
             public Func<GuardedWorkflow, bool> Test { get; set; }
@@ -146,6 +202,20 @@ namespace Cylarel.Tests
             Assert.Equal(
                 "The request failed validation:" + Environment.NewLine + " - Name is required." + Environment.NewLine,
                 error.Message);
+        }
+
+        [Fact]
+        public void SynchronousWorkflowActivityRunsItsTargetThroughTheBindings()
+        {
+            WorkflowExecutionResult updated = Run(typeof(UpdateOrderWorkflow), new Dictionary<string, object> { { "UpdateRequest", new OrderRequest { Id = 7 } } });
+
+            Assert.Equal(WorkflowStatuses.Completed, updated.WorkflowStatus);
+            Assert.Equal("order 7", updated.OutputParameters["UpdateResponse"]);
+
+            WorkflowExecutionResult failed = Run(typeof(UpdateOrderWorkflow), new Dictionary<string, object> { { "UpdateRequest", new OrderRequest { Id = -1 } } });
+
+            Assert.Equal(WorkflowStatuses.Terminated, failed.WorkflowStatus);
+            Assert.Equal("no order -1", Assert.IsType<InvalidOperationException>(failed.WorkflowException).Message);
         }
 
         [Fact]
