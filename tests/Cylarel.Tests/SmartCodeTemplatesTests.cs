@@ -4,6 +4,7 @@ namespace Cylarel.Tests
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
+    using System.Text.RegularExpressions;
     using System.Xml;
     using Cylarel.SmartCode.Templates;
     using global::SmartCode.Model;
@@ -55,6 +56,11 @@ namespace Cylarel.Tests
                 {
                     Assert.Contains(Path.Combine(root, file.Replace('/', Path.DirectorySeparatorChar)), written);
                 }
+
+                string service = Path.Combine(root, "Cylarel.Sales.Sales.Service");
+                MatchCollection embedded = Regex.Matches(File.ReadAllText(Path.Combine(service, "Cylarel.Sales.Sales.Service.csproj")), @"Include=""(BusinessWorkflows\\\w+\.rules)""");
+                Assert.Equal(15, embedded.Count);
+                Assert.All(embedded.Cast<Match>(), rules => Assert.True(File.Exists(Path.Combine(service, rules.Groups[1].Value.Replace('\\', Path.DirectorySeparatorChar))), rules.Value));
             }
             finally
             {
@@ -133,6 +139,40 @@ namespace Cylarel.Tests
             Assert.Equal(new[] { "UpdateRequestExists", "UpdateRequestDocumentIdExists", "UpdateRequestTitleExists", "UpdateRequestTitleLength", "UpdateRequestIPLength" }, ruleSets["PreConditionRuleSet"]);
             Assert.Contains("DataAccessUpdateRequestConnectionSettingsLength", ruleSets["PreProcessRuleSet"]);
             Assert.Contains("FieldName=\"Empty\"", rules);
+        }
+
+        [Fact]
+        public void GetRulesCheckTheKeyAndConvertTheSelectedEntity()
+        {
+            string rules = Generate<Templates.ServiceImplementation.BusinessWorkflows.GetEntityWorkflowRules>("tblDocuments");
+            Dictionary<string, string[]> ruleSets = RuleSetsOf(rules);
+
+            Assert.Equal(new[] { "PreConditionRuleSet", "PostProcessRuleSet", "PostConditionRuleSet" }, ruleSets.Keys);
+            Assert.Equal(new[] { "DocumentIdExists" }, ruleSets["PreConditionRuleSet"]);
+            Assert.Equal(new[] { "AssignGetResponse" }, ruleSets["PostProcessRuleSet"]);
+            Assert.Contains("<ns0:CodePropertyReferenceExpression PropertyName=\"GetResponse\">", rules);
+            Assert.Contains("Type=\"Cylarel.Sales.Sales.Service.Converters.DocumentEntityConverter\"", rules);
+            Assert.Contains("MethodName=\"ToDocument\"", rules);
+        }
+
+        [Fact]
+        public void RemoveRulesCheckTheKeyAndWhetherTheCurrentEntityMayBeWritten()
+        {
+            Templates.ServiceImplementation.BusinessWorkflows.RemoveEntityWorkflowRules template = new Templates.ServiceImplementation.BusinessWorkflows.RemoveEntityWorkflowRules();
+            template.Domain = Domain.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SampleModel.xml"));
+            template.Table = template.Domain.ConnectionInfo.Tables.Find(t => t.Name == "tblDocuments");
+            Dictionary<string, string[]> ruleSets = RuleSetsOf(template.Generate());
+
+            Assert.Equal(new[] { "PreConditionRuleSet", "ValidateAuthorizationPreConditionRuleSet" }, ruleSets.Keys);
+            Assert.Equal(new[] { "DocumentIdExists" }, ruleSets["PreConditionRuleSet"]);
+            Assert.Empty(ruleSets["ValidateAuthorizationPreConditionRuleSet"]);
+
+            template.Table.Columns.Add(new Column("CanWrite", template.Table) { NetDataType = "System.Boolean" });
+            string rules = template.Generate();
+
+            Assert.Equal(new[] { "CheckCanRemove" }, RuleSetsOf(rules)["ValidateAuthorizationPreConditionRuleSet"]);
+            Assert.Contains("PropertyName=\"CurrentDocumentEntity\"", rules);
+            Assert.Contains("MethodName=\"ThrowAccessDeniedSecurityException\"", rules);
         }
 
         [Fact]

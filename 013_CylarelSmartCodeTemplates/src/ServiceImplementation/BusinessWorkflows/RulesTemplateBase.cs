@@ -18,6 +18,31 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 
 		#endregion
 
+		#region Properties
+
+		/// <summary>
+		/// Gets the folder of the service's business workflows, beside whose classes the .rules files stand.
+		/// </summary>
+		public override string OutputFolder
+		{
+			get
+			{
+				if (this.Domain != null)
+				{
+					return String.Format("{0}.{1}.Service\\BusinessWorkflows", this.BaseNamespace, this.ServiceName);
+				}
+
+				return base.OutputFolder;
+			}
+
+			set
+			{
+				base.OutputFolder = value;
+			}
+		}
+
+		#endregion
+
 		#region Protected methods
 
 		/// <summary>
@@ -39,7 +64,9 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 		/// Writes a rule that fails when a required column's value on the object is missing.
 		/// </summary>
 		/// <param name="column">The column.</param>
-		/// <param name="objectProperty">The workflow property that holds the object, such as CreateRequest.</param>
+		/// <param name="objectProperty">
+		/// The workflow property that holds the object, such as CreateRequest, or null for a property of the workflow.
+		/// </param>
 		protected void WriteObjectPropertyExistsRule(Column column, string objectProperty)
 		{
 			this.WriteObjectPropertyExistsRule(column, objectProperty, false);
@@ -63,7 +90,7 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 			}
 
 			string alias = GetColumnAlias(column);
-			string value = Property(Property(This(), objectProperty), alias);
+			string value = Property(objectProperty == null ? This() : Property(This(), objectProperty), alias);
 			string condition;
 
 			switch (column.NetDataType)
@@ -153,6 +180,130 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 				@"<ns0:CodeAssignStatement LinePragma=""{p3:Null}"">" + assign + "</ns0:CodeAssignStatement>",
 				false,
 				Binary("ValueEquality", Primitive("Int32", "1"), Primitive("Int32", "1")));
+		}
+
+		/// <summary>
+		/// Writes a rule that, when the table has a CanWrite bit column and the workflow's current entity may not be
+		/// written, clears the current entity and throws the access denied security exception.
+		/// </summary>
+		/// <param name="ruleName">The name of the rule, such as CheckCanUpdate.</param>
+		protected void WriteCanWriteRule(string ruleName)
+		{
+			if (this.Table.FindColumn("CanWrite") != null &&
+				this.Table.FindColumn("CanWrite").NetDataType == "System.Boolean")
+			{
+				this.WriteLine("				<Rule Name=\"{0}\" ReevaluationBehavior=\"Always\" Priority=\"99\" Description=\"{{p3:Null}}\" Active=\"True\">", ruleName);
+				this.WriteLine("					<Rule.ThenActions>");
+				this.WriteLine("						<RuleStatementAction>");
+				this.WriteLine("							<RuleStatementAction.CodeDomStatement>");
+				this.WriteLine("								<ns0:CodeAssignStatement LinePragma=\"{p3:Null}\" xmlns:ns0=\"clr-namespace:System.CodeDom;Assembly=System, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\">");
+				this.WriteLine("									<ns0:CodeAssignStatement.Left>");
+				this.WriteLine("										<ns0:CodePropertyReferenceExpression PropertyName=\"Current{0}Entity\">", this.SingularAlias);
+				this.WriteLine("											<ns0:CodePropertyReferenceExpression.TargetObject>");
+				this.WriteLine("												<ns0:CodeThisReferenceExpression />");
+				this.WriteLine("											</ns0:CodePropertyReferenceExpression.TargetObject>");
+				this.WriteLine("										</ns0:CodePropertyReferenceExpression>");
+				this.WriteLine("									</ns0:CodeAssignStatement.Left>");
+				this.WriteLine("									<ns0:CodeAssignStatement.Right>");
+				this.WriteLine("										<ns0:CodePrimitiveExpression />");
+				this.WriteLine("									</ns0:CodeAssignStatement.Right>");
+				this.WriteLine("								</ns0:CodeAssignStatement>");
+				this.WriteLine("							</RuleStatementAction.CodeDomStatement>");
+				this.WriteLine("						</RuleStatementAction>");
+				this.WriteLine("						<RuleStatementAction>");
+				this.WriteLine("							<RuleStatementAction.CodeDomStatement>");
+				this.WriteLine("								<ns0:CodeExpressionStatement LinePragma=\"{p3:Null}\" xmlns:ns0=\"clr-namespace:System.CodeDom;Assembly=System, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\">");
+				this.WriteLine("									<ns0:CodeExpressionStatement.Expression>");
+				this.WriteLine("										<ns0:CodeMethodInvokeExpression>");
+				this.WriteLine("											<ns0:CodeMethodInvokeExpression.Method>");
+				this.WriteLine("												<ns0:CodeMethodReferenceExpression MethodName=\"ThrowAccessDeniedSecurityException\">");
+				this.WriteLine("													<ns0:CodeMethodReferenceExpression.TargetObject>");
+				this.WriteLine("														<ns0:CodeTypeReferenceExpression Type=\"{0}\" />", this.SecurityHelperTypeName);
+				this.WriteLine("													</ns0:CodeMethodReferenceExpression.TargetObject>");
+				this.WriteLine("												</ns0:CodeMethodReferenceExpression>");
+				this.WriteLine("											</ns0:CodeMethodInvokeExpression.Method>");
+				this.WriteLine("										</ns0:CodeMethodInvokeExpression>");
+				this.WriteLine("									</ns0:CodeExpressionStatement.Expression>");
+				this.WriteLine("								</ns0:CodeExpressionStatement>");
+				this.WriteLine("							</RuleStatementAction.CodeDomStatement>");
+				this.WriteLine("						</RuleStatementAction>");
+				this.WriteLine("					</Rule.ThenActions>");
+				this.WriteLine("					<Rule.Condition>");
+				this.WriteLine("						<RuleExpressionCondition Name=\"{p3:Null}\">");
+				this.WriteLine("							<RuleExpressionCondition.Expression>");
+				this.WriteLine("								<ns0:CodeBinaryOperatorExpression Operator=\"BooleanAnd\" xmlns:ns0=\"clr-namespace:System.CodeDom;Assembly=System, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\">");
+				this.WriteLine("									<ns0:CodeBinaryOperatorExpression.Left>");
+				this.WriteLine("										<ns0:CodeBinaryOperatorExpression Operator=\"ValueEquality\">");
+				this.WriteLine("											<ns0:CodeBinaryOperatorExpression.Left>");
+				this.WriteLine("												<ns0:CodeBinaryOperatorExpression Operator=\"ValueEquality\">");
+				this.WriteLine("													<ns0:CodeBinaryOperatorExpression.Left>");
+				this.WriteLine("														<ns0:CodePropertyReferenceExpression PropertyName=\"Current{0}Entity\">", this.SingularAlias);
+				this.WriteLine("															<ns0:CodePropertyReferenceExpression.TargetObject>");
+				this.WriteLine("																<ns0:CodeThisReferenceExpression />");
+				this.WriteLine("															</ns0:CodePropertyReferenceExpression.TargetObject>");
+				this.WriteLine("														</ns0:CodePropertyReferenceExpression>");
+				this.WriteLine("													</ns0:CodeBinaryOperatorExpression.Left>");
+				this.WriteLine("													<ns0:CodeBinaryOperatorExpression.Right>");
+				this.WriteLine("														<ns0:CodePrimitiveExpression />");
+				this.WriteLine("													</ns0:CodeBinaryOperatorExpression.Right>");
+				this.WriteLine("												</ns0:CodeBinaryOperatorExpression>");
+				this.WriteLine("											</ns0:CodeBinaryOperatorExpression.Left>");
+				this.WriteLine("											<ns0:CodeBinaryOperatorExpression.Right>");
+				this.WriteLine("												<ns0:CodePrimitiveExpression>");
+				this.WriteLine("													<ns0:CodePrimitiveExpression.Value>");
+				this.WriteLine("														<ns1:Boolean xmlns:ns1=\"clr-namespace:System;Assembly=mscorlib, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\">false</ns1:Boolean>");
+				this.WriteLine("													</ns0:CodePrimitiveExpression.Value>");
+				this.WriteLine("												</ns0:CodePrimitiveExpression>");
+				this.WriteLine("											</ns0:CodeBinaryOperatorExpression.Right>");
+				this.WriteLine("										</ns0:CodeBinaryOperatorExpression>");
+				this.WriteLine("									</ns0:CodeBinaryOperatorExpression.Left>");
+				this.WriteLine("									<ns0:CodeBinaryOperatorExpression.Right>");
+				this.WriteLine("										<ns0:CodeBinaryOperatorExpression Operator=\"ValueEquality\">");
+				this.WriteLine("											<ns0:CodeBinaryOperatorExpression.Left>");
+				this.WriteLine("												<ns0:CodePropertyReferenceExpression PropertyName=\"CanWrite\">");
+				this.WriteLine("													<ns0:CodePropertyReferenceExpression.TargetObject>");
+				this.WriteLine("														<ns0:CodePropertyReferenceExpression PropertyName=\"Current{0}Entity\">", this.SingularAlias);
+				this.WriteLine("															<ns0:CodePropertyReferenceExpression.TargetObject>");
+				this.WriteLine("																<ns0:CodeThisReferenceExpression />");
+				this.WriteLine("															</ns0:CodePropertyReferenceExpression.TargetObject>");
+				this.WriteLine("														</ns0:CodePropertyReferenceExpression>");
+				this.WriteLine("													</ns0:CodePropertyReferenceExpression.TargetObject>");
+				this.WriteLine("												</ns0:CodePropertyReferenceExpression>");
+				this.WriteLine("											</ns0:CodeBinaryOperatorExpression.Left>");
+				this.WriteLine("											<ns0:CodeBinaryOperatorExpression.Right>");
+				this.WriteLine("												<ns0:CodePrimitiveExpression>");
+				this.WriteLine("													<ns0:CodePrimitiveExpression.Value>");
+				this.WriteLine("														<ns1:Boolean xmlns:ns1=\"clr-namespace:System;Assembly=mscorlib, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\">false</ns1:Boolean>");
+				this.WriteLine("													</ns0:CodePrimitiveExpression.Value>");
+				this.WriteLine("												</ns0:CodePrimitiveExpression>");
+				this.WriteLine("											</ns0:CodeBinaryOperatorExpression.Right>");
+				this.WriteLine("										</ns0:CodeBinaryOperatorExpression>");
+				this.WriteLine("									</ns0:CodeBinaryOperatorExpression.Right>");
+				this.WriteLine("								</ns0:CodeBinaryOperatorExpression>");
+				this.WriteLine("							</RuleExpressionCondition.Expression>");
+				this.WriteLine("						</RuleExpressionCondition>");
+				this.WriteLine("					</Rule.Condition>");
+				this.WriteLine("				</Rule>");
+			}
+		}
+
+		/// <summary>
+		/// Writes the start of a rule set element; the rules follow, then <see cref="WriteRuleSetEnd"/>.
+		/// </summary>
+		/// <param name="ruleSetName">The name of the rule set, which the workflow's designer code names.</param>
+		protected void WriteRuleSetStart(string ruleSetName)
+		{
+			WriteLine(@"		<RuleSet Name=""{0}"" ChainingBehavior=""Full"" Description=""{{p3:Null}}"" xmlns:p3=""http://schemas.microsoft.com/winfx/2006/xaml"">", ruleSetName);
+			WriteLine("			<RuleSet.Rules>");
+		}
+
+		/// <summary>
+		/// Writes the end of a rule set element.
+		/// </summary>
+		protected void WriteRuleSetEnd()
+		{
+			WriteLine("			</RuleSet.Rules>");
+			WriteLine("		</RuleSet>");
 		}
 
 		#endregion

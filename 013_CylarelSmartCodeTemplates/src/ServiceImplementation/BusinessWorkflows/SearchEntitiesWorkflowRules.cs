@@ -68,18 +68,6 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
             WriteLine("</RuleDefinitions>");
         }
 
-        private void WriteRuleSetStart(string ruleSetName)
-        {
-            WriteLine(@"		<RuleSet Name=""{0}"" ChainingBehavior=""Full"" Description=""{{p3:Null}}"" xmlns:p3=""http://schemas.microsoft.com/winfx/2006/xaml"">", ruleSetName);
-            WriteLine("			<RuleSet.Rules>");
-        }
-
-        private void WriteRuleSetEnd()
-        {
-            WriteLine("			</RuleSet.Rules>");
-            WriteLine("		</RuleSet>");
-        }
-
         #endregion
     }
 }
