@@ -92,16 +92,17 @@ namespace SmartCode.Template
 	public static class Generator
 	{
 		/// <summary>
-		/// Runs every concrete template of the assembly over the domain and writes the files below the root folder.
+		/// Runs every concrete template of the assembly, but those left out, over the domain and writes the files below
+		/// the root folder.
 		/// </summary>
 		/// <returns>The paths of the files written.</returns>
-		public static List<string> Run(Assembly templates, Domain domain, string outputRoot)
+		public static List<string> Run(Assembly templates, Domain domain, string outputRoot, params Type[] leftOut)
 		{
 			List<string> written = new List<string>();
 
 			foreach (Type type in templates.GetTypes())
 			{
-				if (type.IsAbstract || !typeof(TemplateBase).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
+				if (type.IsAbstract || !typeof(TemplateBase).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null || Array.IndexOf(leftOut, type) >= 0)
 				{
 					continue;
 				}

@@ -34,7 +34,7 @@ namespace Cylarel.Tests
 
             try
             {
-                List<string> written = Generator.Run(typeof(ProjectTemplateBase).Assembly, Model, root);
+                List<string> written = Generator.Run(typeof(ProjectTemplateBase).Assembly, Model, root, Examples.SmartCodeExample.LeftOutTemplates);
 
                 Assert.All(written, path => Assert.True(File.Exists(path), path));
                 string[] expected =
@@ -61,10 +61,46 @@ namespace Cylarel.Tests
                 MatchCollection embedded = Regex.Matches(File.ReadAllText(Path.Combine(service, "Cylarel.Sales.Sales.Service.csproj")), @"Include=""(BusinessWorkflows\\\w+\.rules)""");
                 Assert.Equal(15, embedded.Count);
                 Assert.All(embedded.Cast<Match>(), rules => Assert.True(File.Exists(Path.Combine(service, rules.Groups[1].Value.Replace('\\', Path.DirectorySeparatorChar))), rules.Value));
+
+                foreach (Match project in Regex.Matches(File.ReadAllText(Path.Combine(root, "Cylarel.Sales.Sales.sln")), @"= ""[\w.]+"", ""([\w.]+)\\([\w.]+)"", ""(\{[\w-]+\})"""))
+                {
+                    string file = Path.Combine(root, project.Groups[1].Value, project.Groups[2].Value);
+                    if (project.Groups[1].Value.StartsWith("Cylarel.Sales.Sales"))
+                    {
+                        Assert.Contains("<ProjectGuid>" + project.Groups[3].Value + "</ProjectGuid>", File.ReadAllText(file), StringComparison.OrdinalIgnoreCase);
+                    }
+                }
             }
             finally
             {
                 Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void TemplatesThatRunWriteNoPathTwiceWithDifferentText()
+        {
+            Dictionary<string, string> outputs = new Dictionary<string, string>();
+            IEnumerable<Type> run = typeof(ProjectTemplateBase).Assembly.GetTypes().Where(type => !type.IsAbstract && typeof(TemplateBase).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null);
+
+            foreach (Type type in run.Except(Examples.SmartCodeExample.LeftOutTemplates))
+            {
+                foreach (Table table in ((TemplateBase)Activator.CreateInstance(type)).IsProjectTemplate ? new Table[] { null } : Model.ConnectionInfo.Tables.ToArray())
+                {
+                    TemplateBase template = (TemplateBase)Activator.CreateInstance(type);
+                    template.Domain = Model;
+                    template.Table = table;
+                    string text = template.Generate();
+                    string path = template.OutputFolder + "\\" + template.OutputFileName;
+                    string earlier;
+
+                    if (template.CreateFile && outputs.TryGetValue(path, out earlier))
+                    {
+                        Assert.True(earlier == text, type.FullName + " writes " + path + " with another text.");
+                    }
+
+                    outputs[path] = text;
+                }
             }
         }
 
