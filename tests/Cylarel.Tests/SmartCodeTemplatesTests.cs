@@ -90,11 +90,16 @@ namespace Cylarel.Tests
                     TemplateBase template = (TemplateBase)Activator.CreateInstance(type);
                     template.Domain = Model;
                     template.Table = table;
+                    if (!template.CreateFile)
+                    {
+                        continue;
+                    }
+
                     string text = template.Generate();
                     string path = template.OutputFolder + "\\" + template.OutputFileName;
                     string earlier;
 
-                    if (template.CreateFile && outputs.TryGetValue(path, out earlier))
+                    if (outputs.TryGetValue(path, out earlier))
                     {
                         Assert.True(earlier == text, type.FullName + " writes " + path + " with another text.");
                     }

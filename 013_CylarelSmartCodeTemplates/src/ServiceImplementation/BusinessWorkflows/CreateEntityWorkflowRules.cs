@@ -38,22 +38,6 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 			}
 		}
 
-		public override string OutputFolder
-		{
-			get
-			{
-				if (Domain != null)
-				{
-					return String.Format("{0}.{1}.Service\\BusinessWorkflows", this.BaseNamespace, this.ServiceName);
-				}
-				return base.OutputFolder;
-			}
-			set
-			{
-				base.OutputFolder = value;
-			}
-		}
-
 		#endregion
 
 		#region Public Methods

@@ -29,22 +29,6 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
             get { return string.Format("Search{0}Workflow", PluralAlias); }
         }
 
-        public override string OutputFolder
-        {
-            get
-            {
-                if (Domain != null)
-                {
-                    return string.Format("{0}.{1}.Service\\BusinessWorkflows", BaseNamespace, ServiceName);
-                }
-
-                return base.OutputFolder;
-            }
-            set
-            {
-                base.OutputFolder = value;
-            }
-        }
         #endregion
 
         #region Methods

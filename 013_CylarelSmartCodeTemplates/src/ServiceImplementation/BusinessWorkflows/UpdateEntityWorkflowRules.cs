@@ -41,24 +41,6 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 			}
 		}
 
-		public override String OutputFolder
-		{
-			get
-			{
-				if (this.Domain != null)
-				{
-					return String.Format("{0}.{1}.Service\\BusinessWorkflows", this.BaseNamespace, this.ServiceName);
-				}
-
-				return base.OutputFolder;
-			}
-
-			set
-			{
-				base.OutputFolder = value;
-			}
-		}
-
 		#endregion
 
 		#region Methods
