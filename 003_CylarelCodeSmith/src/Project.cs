@@ -46,6 +46,8 @@ namespace Cylarel.CodeSmith
 
 			XmlNodeList nodes = xmlDocument.SelectNodes( Constants.ItemsXPath, manager );
 
+			this._items.Clear();
+
 			foreach ( XmlNode node in nodes )
 			{
 				Item item = new Item( node, manager );

@@ -38,6 +38,9 @@ namespace Cylarel.Tests
 
             Assert.Null(TemplateFor("Invoice").Item);
             Assert.Null(TemplateFor(null).Item);
+
+            Project.Current.Load(Definition);
+            Assert.Equal(2, template.Project.Items.Count);
         }
 
         [Fact]
