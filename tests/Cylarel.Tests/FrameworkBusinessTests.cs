@@ -2,7 +2,6 @@ namespace Cylarel.Tests
 {
     using System;
     using System.Collections.Generic;
-    using System.Linq;
     using Cylarel.Framework.Business.Rules;
     using Cylarel.Framework.Business.Workflows;
     using Xunit;
@@ -106,8 +105,8 @@ namespace Cylarel.Tests
             parent.Start();
 
             string[] run = { "precondition", "preprocess", "child code", "parent code", "postprocess", "postcondition", "processed" };
-            List<string> expected = new List<string> { "parent initialize", run[0], run[1], "child initialize" };
-            expected.AddRange(run.Skip(2));
+            List<string> expected = new List<string> { "parent initialize", "child initialize" };
+            expected.AddRange(run);
             expected.AddRange(run);
             Assert.Equal(expected, log);
             Assert.Same(child, parent.ChildWorkflows.Find("child"));

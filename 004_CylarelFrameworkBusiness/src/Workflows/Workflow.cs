@@ -146,6 +146,12 @@ namespace Cylarel.Framework.Business.Workflows
             {
                 OnInitialize(EventArgs.Empty);
 
+                foreach (Workflow loopWorkflow in ChildWorkflows)
+                {
+                    loopWorkflow.OnInitialize(EventArgs.Empty);
+                    loopWorkflow.IsInitialized = true;
+                }
+
                 IsInitialized = true;
             }
 
