@@ -45,19 +45,22 @@ namespace Cylarel.Framework.Reflection
                 throw new ArgumentNullException("key");
             }
 
-            if (InternalCache.ContainsKey(key))
+            lock (InternalCache)
             {
-                // The method is already cached. Return the cached method
-                var cachedHandle = InternalCache[key];
+                if (InternalCache.ContainsKey(key))
+                {
+                    // The method is already cached. Return the cached method
+                    var cachedHandle = InternalCache[key];
 
-                return MethodBase.GetMethodFromHandle(cachedHandle);
+                    return MethodBase.GetMethodFromHandle(cachedHandle, key.DeclaringTypeHandle);
+                }
+
+                var method = ConvertFromCacheKey(key);
+
+                InternalCache.Add(key, method.MethodHandle);
+
+                return method;
             }
-
-            var method = ConvertFromCacheKey(key);
-
-            InternalCache.Add(key, method.MethodHandle);
-
-            return method;
         }
 
         private static MethodBase ConvertFromCacheKey(MethodCacheKey key)
@@ -71,7 +74,14 @@ namespace Cylarel.Framework.Reflection
                 parameters[i] = Type.GetTypeFromHandle(key.ParameterTypes[i]);
             }
 
-            var method = type.GetMethod(key.MethodName, parameters);
+            const BindingFlags Flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+            if (key.MethodName == ConstructorInfo.ConstructorName)
+            {
+                return type.GetConstructor(Flags & ~BindingFlags.Static, null, parameters, null);
+            }
+
+            var method = type.GetMethod(key.MethodName, Flags, null, parameters, null);
 
             return method;
         }

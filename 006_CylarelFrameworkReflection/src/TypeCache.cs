@@ -25,48 +25,51 @@ namespace Cylarel.Framework.Reflection
                 throw new ArgumentNullException("typeName");
             }
 
-            if (InternalCache.ContainsKey(typeName))
+            lock (InternalCache)
             {
-                // The type is already cached. Return the cached type
-                var cachedHandle = InternalCache[typeName];
+                if (InternalCache.ContainsKey(typeName))
+                {
+                    // The type is already cached. Return the cached type
+                    var cachedHandle = InternalCache[typeName];
 
-                return Type.GetTypeFromHandle(cachedHandle);
+                    return Type.GetTypeFromHandle(cachedHandle);
+                }
+
+                if (KeyMappings.ContainsKey(typeName) && InternalCache.ContainsKey(KeyMappings[typeName]))
+                {
+                    // The key is one of the revised keys used during internal caching
+                    var cachedName = KeyMappings[typeName];
+                    var cachedHandle = InternalCache[cachedName];
+
+                    return Type.GetTypeFromHandle(cachedHandle);
+                }
+
+                // The type is not cached yet. Load and cache the type information
+                var type = Type.GetType(typeName);
+
+                if (type == null)
+                {
+                    string message =
+                        string.Format(CultureInfo.InvariantCulture, Resources.TypeLoadExceptionFormat, typeName);
+
+                    throw new TypeLoadException(message);
+                }
+
+                var qualifiedName = type.AssemblyQualifiedName;
+
+                if (typeName != qualifiedName)
+                {
+                    // The type caching used the assembly qualified name as the key. It is quite possible that
+                    // multiple references to the same type could be specified, either with or without the 
+                    // assembly qualified details. In order to ensure that those additional calls are still
+                    // cached as expected, the KeyMappings dictionary is used to provide this mapping.
+                    KeyMappings[typeName] = qualifiedName;
+                }
+
+                InternalCache[qualifiedName] = type.TypeHandle;
+
+                return type;
             }
-
-            if (KeyMappings.ContainsKey(typeName) && InternalCache.ContainsKey(KeyMappings[typeName]))
-            {
-                // The key is one of the revised keys used during internal caching
-                var cachedName = KeyMappings[typeName];
-                var cachedHandle = InternalCache[cachedName];
-
-                return Type.GetTypeFromHandle(cachedHandle);
-            }
-
-            // The type is not cached yet. Load and cache the type information
-            var type = Type.GetType(typeName);
-
-            if (type == null)
-            {
-                string message =
-                    string.Format(CultureInfo.InvariantCulture, Resources.TypeLoadExceptionFormat, typeName);
-
-                throw new TypeLoadException(message);
-            }
-
-            var qualifiedName = type.AssemblyQualifiedName;
-
-            if (typeName != qualifiedName)
-            {
-                // The type caching used the assembly qualified name as the key. It is quite possible that
-                // multiple references to the same type could be specified, either with or without the 
-                // assembly qualified details. In order to ensure that those additional calls are still
-                // cached as expected, the KeyMappings dictionary is used to provide this mapping.
-                KeyMappings[typeName] = qualifiedName;
-            }
-
-            InternalCache[qualifiedName] = type.TypeHandle;
-
-            return type;
         }
 
         /// <summary>

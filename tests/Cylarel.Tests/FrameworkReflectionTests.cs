@@ -49,5 +49,26 @@ namespace Cylarel.Tests
             MethodCache.Remove(method);
             Assert.Equal(method, MethodCache.Retrieve(textKey));
         }
+
+        [Fact]
+        public void MethodCacheFindsConstructorsHiddenMethodsAndMethodsOfGenericTypes()
+        {
+            MethodBase[] methods =
+            {
+                typeof(Uri).GetConstructor(new[] { typeof(string) }),
+                typeof(FrameworkReflectionTests).GetMethod("Hidden", BindingFlags.NonPublic | BindingFlags.Static),
+                typeof(System.Collections.Generic.List<int>).GetMethod("Add"),
+            };
+
+            foreach (MethodBase method in methods)
+            {
+                Assert.Equal(method, MethodCache.Retrieve(new MethodCacheKey(method)));
+                Assert.Equal(method, MethodCache.Retrieve(new MethodCacheKey(method)));
+            }
+        }
+
+        private static void Hidden(int value)
+        {
+        }
     }
 }
