@@ -285,7 +285,19 @@ namespace Cylarel.Jabiru.Services.Common
                 return false;
             }
 
-            return GetHashCode() == list.GetHashCode();
+            using (IEnumerator<Setting> other = list.GetEnumerator())
+            {
+                foreach (Setting setting in this)
+                {
+                    other.MoveNext();
+                    if (setting.Key != other.Current.Key || setting.Value != other.Current.Value)
+                    {
+                        return false;
+                    }
+                }
+            }
+
+            return true;
         }
 
         /// <summary>
@@ -430,8 +442,20 @@ namespace Cylarel.Jabiru.Services.Common
             }
             set
             {
+                if (index < 0 || index >= Count)
+                {
+                    throw new ArgumentOutOfRangeException("index");
+                }
+
                 string key = GetKeyOfIndex(index);
-                InternalList[key] = value;
+                if (key != value.Key)
+                {
+                    // The setting is kept under its own key; the one it replaces goes.
+                    InternalList.Add(value.Key, value);
+                    InternalList.Remove(key);
+                }
+
+                InternalList[value.Key] = value;
             }
         }
 

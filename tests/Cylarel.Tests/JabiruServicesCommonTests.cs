@@ -35,6 +35,12 @@ namespace Cylarel.Tests
             copy["Zone"] = "east";
             Assert.False(settings.Equals(copy));
 
+            copy[0] = new Setting { Key = "Bank", Value = "north" };
+            Assert.Equal("north", copy["Bank"]);
+            Assert.False(copy.ContainsKey("Account"));
+            Assert.Throws<ArgumentOutOfRangeException>(() => copy[2] = new Setting { Key = "Extra", Value = "x" });
+            Assert.Equal(2, copy.Count);
+
             SortedDictionary<string, string> pairs = settings.ToSortedDictionary();
             Assert.Equal("west", pairs["Zone"]);
             Assert.True(settings.Equals(SettingsList.FromSortedDictionary(pairs)));
