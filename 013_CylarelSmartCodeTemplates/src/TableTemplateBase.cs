@@ -67,12 +67,12 @@ namespace Cylarel.SmartCode.Templates
 				{
 					if (item.NetDataType == "System.String")
 					{
-						WriteLine("                    if (String.IsNullOrEmpty(_request.{0}) == false)", GetColumnAlias(item));
+						WriteLine("                    if (String.IsNullOrEmpty({0}) == false)", fieldName);
 					}
 					else if (item.NetDataType == "System.Guid")
 					{
-						WriteLine("                    if ((_request.{0} != null) && (_request.{0}.Equals(Guid.Empty) == false))",
-							GetColumnAlias(item));
+						WriteLine("                    if (({0} != null) && ({0}.Equals(Guid.Empty) == false))",
+							fieldName);
 					}
 					else
 					{

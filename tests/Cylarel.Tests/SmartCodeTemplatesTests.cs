@@ -277,6 +277,16 @@ namespace Cylarel.Tests
             Assert.Contains("@CategoryId INT OUTPUT", insert);
             Assert.DoesNotContain("DECLARE @CategoryId", insert);
 
+            Table lines = new Table("tblOrderLines", Model) { Code = "tblOrderLines" };
+            foreach (string name in new[] { "OrderId", "LineNumber", "Quantity" })
+            {
+                lines.Columns.Add(new Column(name, lines) { Code = name, NetDataType = "System.Int32", SqlType = SqlType.Int, OriginalSQLType = "int", IsRequired = true, IsPrimaryKey = name != "Quantity" });
+            }
+
+            string keys = new Templates.StoredProcedures.InsertStatement { Domain = Model, Table = lines }.Generate();
+            Assert.Contains("\t\t[OrderId],", keys);
+            Assert.Contains("\t\t@LineNumber,", keys);
+
             string update = Generate<Templates.StoredProcedures.UpdateStatement>("tblCategories");
             Assert.DoesNotContain("@CreatedBy", update);
             Assert.DoesNotContain("@Created ", update);

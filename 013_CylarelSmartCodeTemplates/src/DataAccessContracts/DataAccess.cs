@@ -92,7 +92,7 @@ namespace Cylarel.SmartCode.Templates.DataAccessContracts
 			{
 				// Get the table information
 				string tableSingularAlias = GetTableSingularAlias(table);
-				if (table.PrimaryKeyColumns().Count > 1)
+				if (table.PrimaryKeyColumns().Count != 1)
 				{
 					throw new System.Exception("Template only supports one primary key per table");
 				}

@@ -81,7 +81,7 @@ namespace Cylarel.SmartCode.Templates.DataAccessContracts
                 string tableAlias = GetTableSingularAlias(table);
                 string tablePluralAlias = GetTablePluralAlias(table);
                 
-                if (table.PrimaryKeyColumns().Count > 1)
+                if (table.PrimaryKeyColumns().Count != 1)
                 {
                     throw new Exception("Template only supports one primary key per table");
                 }

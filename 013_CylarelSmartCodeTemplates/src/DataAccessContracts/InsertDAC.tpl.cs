@@ -42,7 +42,7 @@ namespace Cylarel.SmartCode.Templates.DataAccessContracts
 
         public override void ProduceCode()
         {
-            if (Table.PrimaryKeyColumns().Count > 1)
+            if (Table.PrimaryKeyColumns().Count != 1)
             {
                 throw new Exception("Template only supports one primary key per table");
             }

@@ -76,9 +76,9 @@ namespace Cylarel.SmartCode.Templates.ServiceContracts
 
         public override void ProduceCode()
         {
-            // Composite keys are rejected before any line is written, because the Get child
-            // workflow is bound to a single key parameter.
-            if (Table.PrimaryKeyColumns().Count > 1)
+            // Composite keys and tables with no key are rejected before any line is written,
+            // because the Get child workflow is bound to a single key parameter.
+            if (Table.PrimaryKeyColumns().Count != 1)
             {
                 throw new Exception("Template only supports one primary key per table");
             }

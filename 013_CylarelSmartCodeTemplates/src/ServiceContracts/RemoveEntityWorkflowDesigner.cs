@@ -66,7 +66,7 @@ namespace Cylarel.SmartCode.Templates.ServiceContracts
         /// </summary>
         public override void ProduceCode()
         {
-            if(Table.PrimaryKeyColumns().Count > 1)
+            if(Table.PrimaryKeyColumns().Count != 1)
             {
                 throw new Exception("Template only supports one primary key per table");
             }

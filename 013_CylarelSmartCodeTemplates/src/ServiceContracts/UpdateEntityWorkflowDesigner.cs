@@ -65,7 +65,7 @@ namespace Cylarel.SmartCode.Templates.ServiceContracts
         public override void ProduceCode()
         {
             // Validate the argument count
-            if (this.Table.PrimaryKeyColumns().Count > 1)
+            if (this.Table.PrimaryKeyColumns().Count != 1)
             {
                 throw new Exception("Template only supports one primary key per table");
             }

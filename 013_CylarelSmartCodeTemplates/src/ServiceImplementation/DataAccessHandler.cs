@@ -153,7 +153,7 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation
 				string tableSingularAlias = GetTableSingularAlias(table);
 				string tablePluralAlias = GetTablePluralAlias(table);
 
-				if (table.PrimaryKeyColumns().Count > 1)
+				if (table.PrimaryKeyColumns().Count != 1)
 				{
 					throw new Exception("Template only supports one primary key per table");
 				}

@@ -131,12 +131,14 @@ namespace Cylarel.SmartCode.Templates.StoredProcedures
 					identityStatement.ColumnNames.Add(string.Format("@{0} = [{1}]", GetColumnAlias(column), column.Name));
 					identityStatement.ColumnValues.Add(string.Empty);
 
-					// A GUID key that is not an identity gets its value from newid() inside the
-					// procedure and is then inserted explicitly, which is the only way a
-					// primary-key column enters the INSERT.
-					if ((column.IsPrimaryKey) && (!(column.IsIdentity)) && (column.NetDataType == "System.Guid"))
+					// A key that is not an identity is inserted explicitly: a GUID key gets its value
+					// from newid() inside the procedure, any other key the value the caller passes.
+					if ((column.IsPrimaryKey) && (!(column.IsIdentity)))
 					{
-						setStatement += string.Format("\tSET @{0} = newid()", GetColumnAlias(column));
+						if (column.NetDataType == "System.Guid")
+						{
+							setStatement += string.Format("\tSET @{0} = newid()", GetColumnAlias(column));
+						}
 
 						insertStatement.ColumnNames.Add(string.Format("[{0}]", column.Name));
 						insertStatement.ColumnValues.Add(string.Format("@{0}", GetColumnAlias(column)));

@@ -46,12 +46,12 @@ namespace Cylarel.SmartCode.Templates.Utils
         {
             if (name != null)
             {
-                if (name.EndsWith("y"))
+                if (name.EndsWith("y") && !name.EndsWith("ay") && !name.EndsWith("ey") && !name.EndsWith("oy") && !name.EndsWith("uy"))
                 {
                     return name.Substring(0, name.Length - 1) + "ies";
                 }
 
-                if (name.EndsWith("us"))
+                if (name.EndsWith("us") || name.EndsWith("ss"))
                 {
                     return name + "es";
                 }

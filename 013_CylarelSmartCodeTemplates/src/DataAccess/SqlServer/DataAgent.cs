@@ -107,7 +107,7 @@ namespace Cylarel.SmartCode.Templates.DataAccess.SqlServer
                 string singularAlias = GetTableSingularAlias(table);
                 string pluralAlias = GetTablePluralAlias(table);
 
-                if (table.PrimaryKeyColumns().Count > 1)
+                if (table.PrimaryKeyColumns().Count != 1)
                 {
                     throw new Exception("Template only supports one primary key per table");
                 }

@@ -46,7 +46,7 @@ namespace Cylarel.SmartCode.Templates.DataAccess.SqlServer
 
       public override void ProduceCode()
       {
-         if (Table.PrimaryKeyColumns().Count > 1)
+         if (Table.PrimaryKeyColumns().Count != 1)
          {
             throw new Exception("Template only supports one primary key per table");
          }

@@ -62,7 +62,7 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
         /// </summary>
         public override void ProduceCode()
         {
-            if (this.Table.PrimaryKeyColumns().Count > 1)
+            if (this.Table.PrimaryKeyColumns().Count != 1)
             {
                 throw new Exception("Template only supports one primary key per table");
             }

@@ -63,7 +63,7 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
         /// </summary>
         public override void ProduceCode()
         {
-            if (Table.PrimaryKeyColumns().Count > 1)
+            if (Table.PrimaryKeyColumns().Count != 1)
             {
                 throw new System.Exception("Template only supports one primary key per table");
             }

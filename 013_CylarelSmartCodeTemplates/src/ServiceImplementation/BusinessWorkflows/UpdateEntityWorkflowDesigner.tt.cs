@@ -72,8 +72,8 @@ namespace Cylarel.SmartCode.Templates.ServiceImplementation.BusinessWorkflows
 	    /// </summary>
 		public override void ProduceCode()
 		{
-			// Check to see if the table contains multiple primary key columns
-			if (Table.PrimaryKeyColumns().Count > 1)
+			// Check to see if the table has other than one primary key column
+			if (Table.PrimaryKeyColumns().Count != 1)
 			{
 				// Throw an exception
 				throw new Exception("Template only supports one primary key per table");
