@@ -27,16 +27,16 @@ namespace Cylarel.Framework.Workflow
 				if (defaultInstance == null)
 				{
 					Monitor.Enter(syncObject);
-					if (defaultInstance == null)
+					try
 					{
-						try
+						if (defaultInstance == null)
 						{
 							defaultInstance = new Settings();
 						}
-						finally
-						{
-							Monitor.Exit(syncObject);
-						}
+					}
+					finally
+					{
+						Monitor.Exit(syncObject);
 					}
 				}
 				return defaultInstance;

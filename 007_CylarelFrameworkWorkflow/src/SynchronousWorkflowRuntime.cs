@@ -13,6 +13,7 @@ namespace Cylarel.Framework.Workflow
 		#region Fields
 
 		private static SynchronousWorkflowRuntime _singleton;
+		private static readonly object _singletonLock = new object();
 		private SynchronousWorkflowExecutionService _synchronousService;
 
 		#endregion Fields
@@ -55,6 +56,7 @@ namespace Cylarel.Framework.Workflow
 			if (RuntimeExists)
 			{
 				SynchronousService.Dispose();
+				Runtime.StopRuntime();
 				Runtime.RemoveService(SynchronousService);
 				SynchronousService = null;
 			}
@@ -93,12 +95,15 @@ namespace Cylarel.Framework.Workflow
 		{
 			get
 			{
-				if (_singleton != null)
+				lock (_singletonLock)
 				{
-					return _singleton;
-				}
+					if (_singleton != null)
+					{
+						return _singleton;
+					}
 
-				return _singleton = new SynchronousWorkflowRuntime();
+					return _singleton = new SynchronousWorkflowRuntime();
+				}
 			}
 		}
 

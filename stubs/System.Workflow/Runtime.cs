@@ -1,7 +1,8 @@
 // Stand-in for Windows Workflow Foundation 3: System.Workflow.Runtime and .Runtime.Hosting (the runtime, its
 // services, workflow instances and their events). A started instance runs when the manual scheduler runs it,
-// to its end, on the calling thread. Nothing here aborts, persists or suspends a workflow, so those three events
-// are declared for the host's handlers and never raised.
+// to its end, on the calling thread. Creating a workflow starts the runtime, which then refuses to remove services
+// until it is stopped. Nothing here aborts, persists or suspends a workflow, so those three events are declared for
+// the host's handlers and never raised.
 namespace System.Workflow.Runtime
 {
 	using System.Collections.Generic;
@@ -16,6 +17,7 @@ namespace System.Workflow.Runtime
 	{
 		private readonly List<object> _services = new List<object>();
 		private readonly Dictionary<Guid, WorkflowInstance> _started = new Dictionary<Guid, WorkflowInstance>();
+		private bool _isStarted;
 
 		public event EventHandler<WorkflowEventArgs> WorkflowAborted;
 
@@ -40,6 +42,11 @@ namespace System.Workflow.Runtime
 
 		public void RemoveService(object service)
 		{
+			if (this._isStarted)
+			{
+				throw new InvalidOperationException("Services cannot be removed from a started workflow runtime.");
+			}
+
 			this._services.Remove(service);
 
 			WorkflowRuntimeService runtimeService = service as WorkflowRuntimeService;
@@ -78,12 +85,14 @@ namespace System.Workflow.Runtime
 			}
 
 			root.Initialize(this);
+			this._isStarted = true;
 
 			return new WorkflowInstance(this, root);
 		}
 
 		public void StopRuntime()
 		{
+			this._isStarted = false;
 			this._started.Clear();
 		}
 
