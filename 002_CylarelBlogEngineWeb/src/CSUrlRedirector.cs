@@ -291,7 +291,11 @@ namespace Cylarel.BlogEngine.Web
 				int month = Int32.Parse(match.Groups["PostMonth"].Value, CultureInfo.InvariantCulture);
 				int day = Int32.Parse(match.Groups["PostDay"].Value, CultureInfo.InvariantCulture);
 
-				return new DateTime(year, month, day);
+				// A date that the calendar lacks, such as month 13, finds no post.
+				if (year > 0 && month > 0 && month <= 12 && day > 0 && day <= DateTime.DaysInMonth(year, month))
+				{
+					return new DateTime(year, month, day);
+				}
 			}
 
 			return DateTime.MinValue;
