@@ -133,26 +133,26 @@ namespace Cylarel.Framework.Business.Rules
 
             for (int index = 0; index < FirstValue.Count; index++)
             {
-                object item = FirstValue[index];
-                object secondValue = SecondValue[index];
+                object firstItem = FirstValue[index];
+                object secondItem = SecondValue[index];
 
-                IComparable temp = item as IComparable;
+                IComparable comparableItem = firstItem as IComparable;
 
-                if (temp != null)
+                if (comparableItem != null)
                 {
-                    IsFailure = temp.CompareTo(secondValue) != 0;
+                    IsFailure = comparableItem.CompareTo(secondItem) != 0;
                 }
-                else if (item != null && secondValue != null)
+                else if (firstItem != null && secondItem != null)
                 {
-                    IsFailure = !item.Equals(secondValue);
+                    IsFailure = !firstItem.Equals(secondItem);
                 }
-                else if (item == null)
+                else if (firstItem == null)
                 {
-                    IsFailure = !(secondValue == null);
+                    IsFailure = !(secondItem == null);
                 }
                 else
                 {
-                    IsFailure = !(item == null);
+                    IsFailure = !(firstItem == null);
                 }
 
                 if (IsFailure)

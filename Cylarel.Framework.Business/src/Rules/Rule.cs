@@ -28,7 +28,7 @@ namespace Cylarel.Framework.Business.Rules
 		/// </summary>
 		private readonly string _failureMessage;
 		private bool _isFailure;
-		private bool _skipWorkflow;
+		private bool _cancelWorkflow;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="Rule"/> class.
@@ -102,8 +102,8 @@ namespace Cylarel.Framework.Business.Rules
 		protected internal virtual bool CancelWorkflow
 		{
 			// Independent of IsFailure, so a rule can cancel the workflow without failing.
-			get { return _skipWorkflow; }
-			set { _skipWorkflow = value; }
+			get { return _cancelWorkflow; }
+			set { _cancelWorkflow = value; }
 		}
 
 		/// <summary>
