@@ -81,9 +81,7 @@ namespace Cylarel.Framework.Reflection
                 return type.GetConstructor(Flags & ~BindingFlags.Static, null, parameters, null);
             }
 
-            var method = type.GetMethod(key.MethodName, Flags, null, parameters, null);
-
-            return method;
+            return type.GetMethod(key.MethodName, Flags, null, parameters, null);
         }
 
         /// <summary>
