@@ -69,10 +69,10 @@ namespace Cylarel.Framework.Workflow.Activities
 
 			if (rules != null)
 			{
-				// Get the inspector rule set
-				RuleSet inspectorRuleSet = rules.RuleSets[ruleSetName];
+				// Get the rule set
+				RuleSet ruleSet = rules.RuleSets[ruleSetName];
 
-				if (inspectorRuleSet != null)
+				if (ruleSet != null)
 				{
 					// Create the validation using the owner activity type and no type provider
 					RuleValidation validation = new RuleValidation(owningActivity.GetType(), null);
@@ -81,7 +81,7 @@ namespace Cylarel.Framework.Workflow.Activities
 					RuleExecution execution = new RuleExecution(validation, owningActivity, executionContext);
 
 					// Execute the rule set
-					inspectorRuleSet.Execute(execution);
+					ruleSet.Execute(execution);
 				}
 			}
 

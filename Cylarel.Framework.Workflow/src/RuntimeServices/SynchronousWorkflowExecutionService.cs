@@ -126,24 +126,16 @@ namespace Cylarel.Framework.Workflow.RuntimeServices
 
 			WorkflowRuntime runtime = Runtime;
 
-			ManualWorkflowSchedulerService scheduler = runtime.GetService<ManualWorkflowSchedulerService>() as ManualWorkflowSchedulerService;
+			ManualWorkflowSchedulerService scheduler = runtime.GetService<ManualWorkflowSchedulerService>();
 			if (scheduler == null)
 			{
 				throw new Exception(String.Format(Resources.ServiceNotInRuntimeExceptionFormat, typeof(ManualWorkflowSchedulerService).FullName));
 			}
 
 			WorkflowExecutionResult results = new WorkflowExecutionResult();
-			WorkflowInstance instance = null;
 
-			try
-			{
-				// Create the workflow instance
-				instance = runtime.CreateWorkflow(workflowType, inputParameters);
-			}
-			catch
-			{
-				throw;
-			}
+			// Create the workflow instance
+			WorkflowInstance instance = runtime.CreateWorkflow(workflowType, inputParameters);
 
 			Results.Add(instance.InstanceId, results);
 
