@@ -11,7 +11,7 @@ namespace Cylarel.Jabiru.DataAdapters
         #region Member Variables
 
         private string _displayName;
-        private bool _Exists;
+        private bool _exists;
         private SortedDictionary<string, string> _metaData;
         private long _dataSize;
         private byte[] _sha1Checksum;
@@ -38,11 +38,11 @@ namespace Cylarel.Jabiru.DataAdapters
         {
             get
             {
-                return _Exists;
+                return _exists;
             }
             set
             {
-                _Exists = value;
+                _exists = value;
             }
         }
 
