@@ -358,23 +358,23 @@ namespace Cylarel.Jabiru.Services.Common
         /// <summary>
         /// Converts a sorted dictionary to a setting list object.
         /// </summary>
-        /// <param name="request">The request.</param>
+        /// <param name="items">The keys and values of the settings.</param>
         /// <returns></returns>
-        public static SettingsList FromSortedDictionary(SortedDictionary<string, string> request)
+        public static SettingsList FromSortedDictionary(SortedDictionary<string, string> items)
         {
-            return new SettingsList(request);
+            return new SettingsList(items);
         }
 
         /// <summary>
         /// Converts from string.
         /// </summary>
-        /// <param name="request">The request.</param>
-        private void ConvertFromString(string request)
+        /// <param name="serializedData">The settings as the XML string that ToString gives.</param>
+        private void ConvertFromString(string serializedData)
         {
             SettingsList settings = null;
-            if (!string.IsNullOrEmpty(request))
+            if (!string.IsNullOrEmpty(serializedData))
             {
-                using (StringReader reader = new StringReader(request))
+                using (StringReader reader = new StringReader(serializedData))
                 {
                     XmlSerializer xmlSerializer = new XmlSerializer(typeof (SettingsList));
 
