@@ -72,16 +72,16 @@ namespace System.Diagnostics.Contracts
 
         private class ContractException : System.Exception
         {
-            private System.Diagnostics.Contracts.ContractFailureKind _Kind;
-            private string _UserMessage;
-            private string _Condition;
+            private System.Diagnostics.Contracts.ContractFailureKind _kind;
+            private string _userMessage;
+            private string _condition;
 
             internal ContractException(System.Diagnostics.Contracts.ContractFailureKind kind, string failure, string usermsg, string condition, System.Exception inner)
                 : base(failure, inner)
             {
-                this._Kind = kind;
-                this._UserMessage = usermsg;
-                this._Condition = condition;
+                this._kind = kind;
+                this._userMessage = usermsg;
+                this._condition = condition;
             }
         }
     }
@@ -92,33 +92,33 @@ namespace System.Diagnostics.Contracts.Wrappers.System.Linq
     {
         internal static global::System.Collections.Generic.List<TSource> ToList<TSource>(global::System.Collections.Generic.IEnumerable<TSource> source)
         {
-            __ContractsRuntime.Requires(!(source == null), (string)null, "source != null");
+            __ContractsRuntime.Requires(!(source == null), null, "source != null");
             return global::System.Linq.Enumerable.ToList<TSource>(source);
         }
 
         internal static bool Any<TSource>(global::System.Collections.Generic.IEnumerable<TSource> source, Func<TSource, bool> predicate)
         {
-            __ContractsRuntime.Requires(!(source == null), (string)null, "source != null");
-            __ContractsRuntime.Requires(!(predicate == null), (string)null, "predicate != null");
+            __ContractsRuntime.Requires(!(source == null), null, "source != null");
+            __ContractsRuntime.Requires(!(predicate == null), null, "predicate != null");
             return global::System.Linq.Enumerable.Any<TSource>(source, predicate);
         }
 
         internal static bool Any<TSource>(global::System.Collections.Generic.IEnumerable<TSource> source)
         {
-            __ContractsRuntime.Requires(!(source == null), (string)null, "source != null");
+            __ContractsRuntime.Requires(!(source == null), null, "source != null");
             return global::System.Linq.Enumerable.Any<TSource>(source);
         }
 
         internal static TSource Single<TSource>(global::System.Collections.Generic.IEnumerable<TSource> source)
         {
-            __ContractsRuntime.Requires(!(source == null), (string)null, "source != null");
+            __ContractsRuntime.Requires(!(source == null), null, "source != null");
             return global::System.Linq.Enumerable.Single<TSource>(source);
         }
 
         internal static global::System.Collections.Generic.IEnumerable<TSource> Where<TSource>(global::System.Collections.Generic.IEnumerable<TSource> source, Func<TSource, bool> predicate)
         {
-            __ContractsRuntime.Requires(!(source == null), (string)null, "source != null");
-            __ContractsRuntime.Requires(!(predicate == null), (string)null, "predicate != null");
+            __ContractsRuntime.Requires(!(source == null), null, "source != null");
+            __ContractsRuntime.Requires(!(predicate == null), null, "predicate != null");
             return global::System.Linq.Enumerable.Where<TSource>(source, predicate);
         }
     }
@@ -130,8 +130,8 @@ namespace System.Diagnostics.Contracts.Wrappers.System
     {
         internal static string Format(IFormatProvider provider, string format, params object[] args)
         {
-            __ContractsRuntime.Requires(!(format == null), (string)null, "format != null");
-            __ContractsRuntime.Requires(!(args == null), (string)null, "args != null");
+            __ContractsRuntime.Requires(!(format == null), null, "format != null");
+            __ContractsRuntime.Requires(!(args == null), null, "args != null");
             return global::System.String.Format(provider, format, args);
         }
     }
@@ -140,7 +140,7 @@ namespace System.Diagnostics.Contracts.Wrappers.System
     {
         internal static object ChangeType(object value, global::System.Type conversionType, IFormatProvider provider)
         {
-            __ContractsRuntime.Requires(!(conversionType == null), (string)null, "conversionType != null");
+            __ContractsRuntime.Requires(!(conversionType == null), null, "conversionType != null");
             return global::System.Convert.ChangeType(value, conversionType, provider);
         }
     }
@@ -158,8 +158,8 @@ namespace System.Diagnostics.Contracts.Wrappers.System.Collections.ObjectModel
                 {
                     __ContractsRuntime.insideContractEvaluation++;
                     global::System.Collections.Generic.ICollection<T> @this = x;
-                    __ContractsRuntime.Requires(index >= 0, (string)null, "index >= 0");
-                    __ContractsRuntime.Requires(index < @this.Count, (string)null, "index < @this.Count");
+                    __ContractsRuntime.Requires(index >= 0, null, "index >= 0");
+                    __ContractsRuntime.Requires(index < @this.Count, null, "index < @this.Count");
                 }
                 finally
                 {
@@ -182,7 +182,7 @@ namespace System.Diagnostics.Contracts.Wrappers.System
                 try
                 {
                     __ContractsRuntime.insideContractEvaluation++;
-                    __ContractsRuntime.Requires(x.IsGenericType, (string)null, "this.IsGenericType");
+                    __ContractsRuntime.Requires(x.IsGenericType, null, "this.IsGenericType");
                 }
                 finally
                 {
@@ -199,8 +199,8 @@ namespace System.Diagnostics.Contracts.Wrappers.System
                 try
                 {
                     __ContractsRuntime.insideContractEvaluation++;
-                    __ContractsRuntime.Requires(x.IsGenericTypeDefinition, (string)null, "this.IsGenericTypeDefinition");
-                    __ContractsRuntime.Requires(typeArguments.Length == x.GetGenericArguments().Length, (string)null, "typeArguments.Length == this.GetGenericArguments().Length");
+                    __ContractsRuntime.Requires(x.IsGenericTypeDefinition, null, "this.IsGenericTypeDefinition");
+                    __ContractsRuntime.Requires(typeArguments.Length == x.GetGenericArguments().Length, null, "typeArguments.Length == this.GetGenericArguments().Length");
                 }
                 finally
                 {
@@ -215,7 +215,7 @@ namespace System.Diagnostics.Contracts.Wrappers.System
     {
         internal static object CreateInstance(global::System.Type type)
         {
-            __ContractsRuntime.Requires(!(type == null), (string)null, "type != null");
+            __ContractsRuntime.Requires(!(type == null), null, "type != null");
             return global::System.Activator.CreateInstance(type);
         }
     }
@@ -231,7 +231,7 @@ namespace System.Diagnostics.Contracts.Wrappers.System
                 try
                 {
                     __ContractsRuntime.insideContractEvaluation++;
-                    __ContractsRuntime.Requires(x.HasValue, (string)null, "HasValue");
+                    __ContractsRuntime.Requires(x.HasValue, null, "HasValue");
                 }
                 finally
                 {
