@@ -111,7 +111,7 @@ namespace Cylarel.SmartCode.Templates.Utils
 
 		public static string Substring(string StringForRemove, string StringToRemove)
 		{
-			return Substring(StringForRemove, (Int32)StringToRemove.Length);
+			return Substring(StringForRemove, StringToRemove.Length);
 		}
 
 		public static string Substring(string StringForRemove, Int32 intCharactersToRemove)
