@@ -6,7 +6,7 @@ namespace Cylarel.Toolkit.Workflow.Activities
    using System.Linq;
 
    /// <summary>
-   /// Provides extension methods which support the activities assembly.
+   /// Provides helper methods which support the activities assembly.
    /// </summary>
    internal static class ActivityHelper
    {
